@@ -10,6 +10,14 @@ namespace ParticleTrackingGUI
     /// only through those properties, the Set methods and CheckGridConfigChanged. PropertyGrid
     /// lists properties only, so the public field dVelocityScale never appears in the grid.
     /// </summary>
+    /// <summary>
+    /// Module constants: agp() is the velocity clamp bound, which leaves velocities unclamped.
+    /// </summary>
+    internal static class CModule
+    {
+        internal static double agp() { return double.MaxValue; }
+    }
+
     public class CRxParticleTrackingGridConfiguration
     {
         #region F I E L D S

@@ -21,6 +21,39 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern int fcloseall();
 
+	[STAThread]
+	internal static void Main()
+	{
+		AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CatchUnhandled);
+		Application.ThreadException += new ThreadExceptionEventHandler(CatchUnhandled_thread);
+		Application.EnableVisualStyles();
+		Application.Run(new ParticleTrackingGUI.Form1());
+	}
+
+	/// <summary>
+	/// The native copy and teardown of the opaque values: a copy takes the source's bytes, a
+	/// teardown clears the value.
+	/// </summary>
+	internal static unsafe void app(std.NativeValue32* e, std.NativeValue32* t)
+	{
+		*e = *t;
+	}
+
+	internal static unsafe void apq(std.NativeValue32* e)
+	{
+		*e = default(std.NativeValue32);
+	}
+
+	internal static unsafe void ahu(RxFlow.Algo.SRxPIVconfig* e, RxFlow.Algo.SRxPIVconfig* t)
+	{
+		*e = *t;
+	}
+
+	internal static unsafe void aht(RxFlow.Algo.SRxPIVconfig* e)
+	{
+		*e = default(RxFlow.Algo.SRxPIVconfig);
+	}
+
 	internal static void CatchUnhandled(object sender, UnhandledExceptionEventArgs args)
 	{
 		MessageBox.Show("Failed due to unknown error! Going to shutdown!\r\nRaw-data output files are stored in working directory (.csv).");

@@ -351,6 +351,8 @@ internal struct NativeIntBlock84
 internal struct CRxParticleTrackingIO
 {
 	private long nativeData;
+	public RxFlow.Algo.CRxParticleTrackingData m_xPtData;
+	public RxFlow.Algo.CRxParticleTrackingParameters m_xPtParameters;
 }
 
 [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, Size=8)]

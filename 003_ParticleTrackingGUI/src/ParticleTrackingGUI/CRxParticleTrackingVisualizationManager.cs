@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 
 using System.Runtime.InteropServices;
@@ -368,6 +370,228 @@ namespace ParticleTrackingGUI
                 // Owned by this manager like the particle container, so it becomes invalid after
                 // Dispose.
                 return m_pvecVelocities3D;
+            }
+
+
+            /// <summary> @brief Number of tracks that passed the filters of the last visualization</summary>
+            unsafe public UInt64 GetNumberOfValidTracks()
+            {
+                return m_pvecValidTracks->size();
+            }
+
+
+            /// <summary> @brief Computes the flow grid when there is none or the grid configuration changed</summary>
+            /// @details Only velocities whose particles pass the configuration's data constraints are used
+            /// @param[in] xGridConfig Grid configuration to use
+            /// @return True when the grid was computed
+            unsafe public bool ComputeGrid(CRxParticleTrackingGridConfiguration xGridConfig)
+            {
+                bool bChanged = m_pxFlowGrid == null || !m_bIsGridValid || xGridConfig.CheckGridConfigChanged(m_pxLastGridConfig);
+                m_pxLastGridConfig.Set(xGridConfig);
+                if (!bChanged)
+                    return false;
+
+                ClearGrid();
+                double[] adX = xGridConfig.GridBoundsX, adY = xGridConfig.GridBoundsY, adZ = xGridConfig.GridBoundsZ;
+                m_pxFlowGrid = FlowGrid.New(new Vector3D(adX[0], adY[0], adZ[0]), new Vector3D(adX[1], adY[1], adZ[1]), xGridConfig.GridResX, xGridConfig.GridResY, xGridConfig.GridResZ);
+                for (int i = 0; i < (int)m_pvecVelocities3D->size(); i++)
+                {
+                    foreach (CRxVelocity3D xVel in (*m_pvecVelocities3D)[i])
+                    {
+                        CRxParticle3D p = xVel.Particle;
+                        if (p.MatchCount >= xGridConfig.MinMatchCount && p.ReprojectionError <= xGridConfig.MaxReprojError && p.BaselineAngle >= xGridConfig.MinBaselineAngle
+                            && p.OverallQuality >= xGridConfig.MinOverallQuality && (xGridConfig.MaxVelocity == 0 || xVel.Speed <= xGridConfig.MaxVelocity))
+                            m_pxFlowGrid->AddMeasure(new Vector3D(p.X, p.Y, p.Z), new Vector3D(xVel.VX, xVel.VY, xVel.VZ));
+                    }
+                }
+                double[] adVX = xGridConfig.VelBoundsX, adVY = xGridConfig.VelBoundsY, adVZ = xGridConfig.VelBoundsZ;
+                m_pxFlowGrid->Compute(xGridConfig.MinGridCellParticles, new Vector3D(adVX[0], adVY[0], adVZ[0]), new Vector3D(adVX[1], adVY[1], adVZ[1]));
+                m_bIsGridValid = true;
+                return true;
+            }
+
+
+            /// <summary> @brief Draws the results of the active image, the tracks or the grid, by the mode of the configuration</summary>
+            /// @param[out] puNumDrawnPoints Number of points drawn in the positions view
+            /// @param[out] puNumDrawnLines Number of lines drawn in the movement view
+            /// @param[in] xViewPositions Positions view (3D particles)
+            /// @param[in] xViewMovements Movement view (velocities, tracks, grid)
+            /// @param[in] iActiveImg Estimation index of the active image
+            /// @param[in] xConfig Visualization configuration (mode and filters)
+            unsafe public void VisualizationResult3D(uint* puNumDrawnPoints, uint* puNumDrawnLines, CLUViz.Net.View3dTool xViewPositions, CLUViz.Net.View3dTool xViewMovements, int iActiveImg, SRxPTVisualizationConfig* xConfig)
+            {
+                *m_pxLastVisualizationConfig = *xConfig;
+                m_iLastImageIndex_VisualizationResult3D = iActiveImg;
+                UpdateDiagnostics();
+                UpdateTracks(xConfig);
+                if (xViewPositions == null || xViewMovements == null)
+                    return;
+
+                xViewPositions.Clear();
+                xViewMovements.Clear();
+                List<ColorPoint3D> lPoints = new List<ColorPoint3D>();
+                List<LineStrip3D> lLines = new List<LineStrip3D>();
+                switch ((ERxParticleTrackingVisualizationMode)xConfig->eVisMode)
+                {
+                    case ERxParticleTrackingVisualizationMode.eIMAGE2D:
+                        if (iActiveImg < 0 || iActiveImg >= (int)m_pvecParticles3D->size())
+                            break;
+                        m_pvecValidParticles3DIndices_ActiveFrame->resize(0);
+                        CRxParticle3D[] aParticles = (*m_pvecParticles3D)[iActiveImg];
+                        for (int i = 0; i < aParticles.Length; i++)
+                        {
+                            if (IsValid(aParticles[i], xConfig))
+                                m_pvecValidParticles3DIndices_ActiveFrame->push_back(i);
+                        }
+                        m_paParticles3Dnet[iActiveImg] = Enumerable.Range(0, (int)GetNumberOfValidParticles3D())
+                            .Select(i => Point(aParticles[(*m_pvecValidParticles3DIndices_ActiveFrame)[i]], Color.LimeGreen)).ToArray();
+                        m_paVelocities3Dnet[iActiveImg] = (*m_pvecVelocities3D)[iActiveImg]
+                            .Where(v => IsValid(v.Particle, xConfig) && (xConfig->dMaxVelocity == 0 || v.Speed <= xConfig->dMaxVelocity))
+                            .Select(v => new LineStrip3D(new[] { Position(v.Particle), new Vector3D(v.Particle.X + v.VX * xConfig->dVelocityScale, v.Particle.Y + v.VY * xConfig->dVelocityScale, v.Particle.Z + v.VZ * xConfig->dVelocityScale) }, Color.Yellow)).ToArray();
+                        lPoints.AddRange(m_paParticles3Dnet[iActiveImg]);
+                        lLines.AddRange(m_paVelocities3Dnet[iActiveImg]);
+                        break;
+                    case ERxParticleTrackingVisualizationMode.eTRACK3D:
+                    case ERxParticleTrackingVisualizationMode.eSINGLETRACK3D:
+                        bool bSingle = xConfig->eVisMode == (int)ERxParticleTrackingVisualizationMode.eSINGLETRACK3D;
+                        for (int k = 0; k < (int)m_pvecValidTracks->size(); k++)
+                        {
+                            if (bSingle && k != xConfig->iTrackIndex)
+                                continue;
+                            List<CRxParticle3D> lTrack = (*m_pvecTracksIndices)[(*m_pvecValidTracks)[k]];
+                            lPoints.AddRange(lTrack.Select(p => Point(p, Color.LimeGreen)));
+                            lLines.Add(new LineStrip3D(lTrack.Select(Position).ToArray(), Color.Yellow));
+                        }
+                        break;
+                    case ERxParticleTrackingVisualizationMode.eGRID3D:
+                        if (m_pxFlowGrid == null || !m_bIsGridValid)
+                            break;
+                        if (Double.IsNaN(m_dGridColorVelBound))
+                            m_dGridColorVelBound = Math.Max(m_dMaxVelocity, 1e-9);
+                        for (int i = 0; i < m_pxFlowGrid->GetCellCount(); i++)
+                        {
+                            Vector3D c = m_pxFlowGrid->GetCellCenter(i), v = m_pxFlowGrid->GetCellVelocity(i);
+                            if (v.X == 0 && v.Y == 0 && v.Z == 0)
+                                continue;
+                            lPoints.Add(new ColorPoint3D(c, Color.LimeGreen));
+                            if (m_pxLastGridConfig.VisualizationType == ERxPivGridVisualizationType.GRID)
+                            {
+                                int iRed = (int)Math.Min(255, 255 * Math.Sqrt(v.X * v.X + v.Y * v.Y + v.Z * v.Z) / m_dGridColorVelBound);
+                                lLines.Add(new LineStrip3D(new[] { c, new Vector3D(c.X + v.X * xConfig->dVelocityScale, c.Y + v.Y * xConfig->dVelocityScale, c.Z + v.Z * xConfig->dVelocityScale) }, Color.FromArgb(255, iRed, 255 - iRed, 0)));
+                            }
+                        }
+                        if (m_pxLastGridConfig.VisualizationType == ERxPivGridVisualizationType.FLOWLINES)
+                            lLines.AddRange(m_pxFlowGrid->ComputeFlowLines(m_pxLastGridConfig.NumFlowLines, m_pxLastGridConfig.FlowLineStepScale, m_pxLastGridConfig.MinNumFlowLineNodes, m_pxLastGridConfig.MaxNumFlowLineNodes)
+                                .Select(l => new LineStrip3D(l, Color.Yellow)));
+                        break;
+                }
+                xViewPositions.AddPoints(lPoints);
+                xViewMovements.AddLineStrips(lLines);
+                *puNumDrawnPoints = (uint)lPoints.Count;
+                *puNumDrawnLines = (uint)lLines.Count;
+            }
+
+
+            /// <summary> @brief Whether a 3D particle passes the quality filters of the configuration</summary>
+            unsafe private static bool IsValid(CRxParticle3D p, SRxPTVisualizationConfig* xConfig)
+            {
+                return p.BaselineAngle >= xConfig->dMinBaselineAngle && p.ReprojectionError <= xConfig->dMaxReprojectionError
+                    && p.MatchCount >= xConfig->uMinMatchCount && p.OverallQuality >= xConfig->dMinOverallQuality;
+            }
+
+            private static Vector3D Position(CRxParticle3D p)
+            {
+                return new Vector3D(p.X, p.Y, p.Z);
+            }
+
+            private static ColorPoint3D Point(CRxParticle3D p, Color xColor)
+            {
+                return new ColorPoint3D(Position(p), xColor);
+            }
+
+
+            /// <summary> @brief Extremes of positions, velocities and displacements of all particles</summary>
+            unsafe private void UpdateDiagnostics()
+            {
+                List<CRxParticle3D> lAll = new List<CRxParticle3D>();
+                for (int i = 0; i < (int)m_pvecParticles3D->size(); i++)
+                    lAll.AddRange((*m_pvecParticles3D)[i]);
+                if (lAll.Count > 0)
+                {
+                    m_vecPosMin = new Vector3D(lAll.Min(p => p.X), lAll.Min(p => p.Y), lAll.Min(p => p.Z));
+                    m_vecPosMax = new Vector3D(lAll.Max(p => p.X), lAll.Max(p => p.Y), lAll.Max(p => p.Z));
+                }
+                for (int i = 0; i < (int)m_pvecVelocities3D->size(); i++)
+                {
+                    foreach (CRxVelocity3D v in (*m_pvecVelocities3D)[i])
+                    {
+                        m_dMaxVelocity = Math.Max(m_dMaxVelocity, v.Speed);
+                        m_dMaxDisplacement = Math.Max(m_dMaxDisplacement, Math.Sqrt(v.DX * v.DX + v.DY * v.DY + v.DZ * v.DZ));
+                    }
+                }
+            }
+
+
+            /// <summary> @brief Groups the particles into tracks and keeps those that pass the filters</summary>
+            /// @details A track passes when it is at least the minimum track length long, its worst particle
+            /// passes the quality filters and its fastest step is within the maximum velocity (0 = no limit)
+            unsafe private void UpdateTracks(SRxPTVisualizationConfig* xConfig)
+            {
+                Dictionary<int, int> xSlots = new Dictionary<int, int>();
+                m_pvecTrackIDs->resize(0);
+                for (int i = 0; i < (int)m_pvecParticles3D->size(); i++)
+                {
+                    foreach (CRxParticle3D p in (*m_pvecParticles3D)[i])
+                    {
+                        int k;
+                        if (!xSlots.TryGetValue(p.TrackID, out k))
+                        {
+                            k = xSlots[p.TrackID] = (int)m_pvecTrackIDs->size();
+                            m_pvecTrackIDs->push_back(p.TrackID);
+                        }
+                    }
+                }
+                ulong nTracks = m_pvecTrackIDs->size();
+                m_pvecTracksIndices->resize(0);
+                m_pvecTracksIndices->resize(nTracks);
+                m_pvecTracksMaxReprojectionError->resize(0);
+                m_pvecTracksMaxReprojectionError->resize(nTracks);
+                m_pvecTracksMinMaxBaselineAngle->resize(0);
+                m_pvecTracksMinMaxBaselineAngle->resize(nTracks);
+                m_pvecTracksMinMatches3D->resize(0);
+                m_pvecTracksMinMatches3D->resize(nTracks);
+                m_pvecTracksMaxDeplacement->resize(0);
+                m_pvecTracksMaxDeplacement->resize(nTracks);
+                for (int i = 0; i < (int)m_pvecParticles3D->size(); i++)
+                {
+                    foreach (CRxParticle3D p in (*m_pvecParticles3D)[i])
+                    {
+                        int k = xSlots[p.TrackID];
+                        List<CRxParticle3D> lTrack = (*m_pvecTracksIndices)[k];
+                        bool bFirst = lTrack.Count == 0;
+                        lTrack.Add(p);
+                        (*m_pvecTracksMaxReprojectionError)[k] = (float)Math.Max(bFirst ? 0 : (*m_pvecTracksMaxReprojectionError)[k], p.ReprojectionError);
+                        (*m_pvecTracksMinMaxBaselineAngle)[k] = (float)(bFirst ? p.BaselineAngle : Math.Min((*m_pvecTracksMinMaxBaselineAngle)[k], p.BaselineAngle));
+                        (*m_pvecTracksMinMatches3D)[k] = bFirst ? p.MatchCount : Math.Min((*m_pvecTracksMinMatches3D)[k], p.MatchCount);
+                    }
+                    foreach (CRxVelocity3D v in (*m_pvecVelocities3D)[i])
+                    {
+                        int k = xSlots[v.Particle.TrackID];
+                        (*m_pvecTracksMaxDeplacement)[k] = (float)Math.Max((*m_pvecTracksMaxDeplacement)[k], v.Speed);
+                    }
+                }
+                m_pvecValidTracks->resize(0);
+                for (int k = 0; k < (int)nTracks; k++)
+                {
+                    List<CRxParticle3D> lTrack = (*m_pvecTracksIndices)[k];
+                    if (lTrack.Count >= xConfig->iMinTrackLength
+                        && (*m_pvecTracksMaxReprojectionError)[k] <= xConfig->dMaxReprojectionError
+                        && (*m_pvecTracksMinMaxBaselineAngle)[k] >= xConfig->dMinBaselineAngle
+                        && (*m_pvecTracksMinMatches3D)[k] >= xConfig->uMinMatchCount
+                        && lTrack.Min(p => p.OverallQuality) >= xConfig->dMinOverallQuality
+                        && (xConfig->dMaxVelocity == 0 || (*m_pvecTracksMaxDeplacement)[k] <= xConfig->dMaxVelocity))
+                        m_pvecValidTracks->push_back(k);
+                }
             }
 
         #endregion

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -220,6 +221,85 @@ namespace ParticleTrackingGUI
             m_sSequenceFileName_ext = m_sSequenceFileName;
             m_xConfigTable_ext.Set(m_xConfigTable);
             return true;
+        }
+
+        /// <summary>
+        /// What a *.piv_cfg file holds, as XML: the configuration table, the working directory and
+        /// the sequence file name.
+        /// </summary>
+        public class ConfigFile
+        {
+            public CRxParticleTrackingConfiguration ConfigTable;
+            public string DirectoryName;
+            public string SequenceFilename;
+        }
+
+        /// <summary>
+        /// Reads a configuration file into the working table, directory and sequence name, which
+        /// are published only by Done or LoadConfiguration. A missing or unreadable file changes
+        /// nothing and returns false.
+        /// </summary>
+        private bool ReadConfigFile(string sFileName)
+        {
+            ConfigFile xFile;
+            try
+            {
+                using (FileStream xStream = File.OpenRead(sFileName))
+                {
+                    xFile = (ConfigFile)new XmlSerializer(typeof(ConfigFile)).Deserialize(xStream);
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            m_xConfigTable.Set(xFile.ConfigTable);
+            m_sDirectoryName = xFile.DirectoryName;
+            m_pxSelectWorkDir.Text = m_sDirectoryName;
+            m_sSequenceFileName = xFile.SequenceFilename;
+            m_pxSelectSequence.Text = m_sSequenceFileName;
+            m_sConfigFileName = sFileName;
+            m_pxPropertyGrid.Refresh();
+            return true;
+        }
+
+        /// <summary>
+        /// Writes the working table, directory and sequence name, the counterpart of ReadConfigFile.
+        /// </summary>
+        private void WriteConfigFile(string sFileName)
+        {
+            ConfigFile xFile = new ConfigFile();
+            xFile.ConfigTable = m_xConfigTable;
+            xFile.DirectoryName = m_sDirectoryName;
+            xFile.SequenceFilename = m_sSequenceFileName;
+            using (FileStream xStream = File.Create(sFileName))
+            {
+                new XmlSerializer(typeof(ConfigFile)).Serialize(xStream, xFile);
+            }
+            m_sConfigFileName = sFileName;
+        }
+
+        private void m_pxLoadCfgButton_Click(object sender, EventArgs e)
+        {
+            if (OpenConfigDialog.ShowDialog(this) == DialogResult.OK && !ReadConfigFile(OpenConfigDialog.FileName))
+            {
+                MessageBox.Show("Error loading configuration file!");
+            }
+        }
+
+        private void m_pxSaveCfgButton_Click(object sender, EventArgs e)
+        {
+            if (SaveConfigDialog.ShowDialog(this) == DialogResult.OK)
+            {
+                try
+                {
+                    WriteConfigFile(SaveConfigDialog.FileName);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show("Error saving configuration file!" + Environment.NewLine + ex.Message);
+                }
+            }
         }
 
         /// <summary>

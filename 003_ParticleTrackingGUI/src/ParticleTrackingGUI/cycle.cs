@@ -17,7 +17,17 @@ namespace ParticleTrackingGUI
 		CANCELED = 3,
 		CLOSED = 2,
 		CLOSING = 1,
-		UNINITIALIZED = 0
+		UNINITIALIZED = 0,
+		eNOT_INITIALIZED = UNINITIALIZED,
+		eCOMPUTING_CONTINUOUS = CONTINUOUS,
+		eCOMPUTING_CANCEL = CANCELING,
+		eCOMPUTING_PAUSE = PAUSING,
+		eFINISHED = FINISHED,
+		eCOMPUTING_SINGLE_IMAGE = STEPWISE,
+		eDATA_INITIALIZED = 10,
+		eCOMPUTING_GRID = 11,
+		eCOMPUTING_BG_IMAGE = 12,
+		eSAVING_DATA = 13
 	}
 
 	/// <summary>
@@ -29,7 +39,12 @@ namespace ParticleTrackingGUI
 		TRACKS = 3,
 		SINGLETRACK = 2,
 		SINGLEIMAGE = 1,
-		NONE = 0
+		NONE = 0,
+		eNONE = NONE,
+		eIMAGE2D = SINGLEIMAGE,
+		eSINGLETRACK3D = SINGLETRACK,
+		eTRACK3D = TRACKS,
+		eGRID3D = GRID
 	}
 
 	/// <summary>
@@ -49,8 +64,26 @@ namespace ParticleTrackingGUI
 	[System.Runtime.CompilerServices.NativeCppClassAttribute]
 	[Microsoft.VisualC.MiscellaneousBitsAttribute(65)]
 	[Microsoft.VisualC.DebugInfoInPDBAttribute]
-	public struct SRxPTVisualizationConfig
+	public unsafe struct SRxPTVisualizationConfig
 	{
-		private long nativeData;
+		public int eVisMode;
+		public uint uMinMatchCount;
+		public int iMinTrackLength;
+		public int iTrackIndex;
+		public double dMinBaselineAngle;
+		public double dMaxReprojectionError;
+		public double dMinOverallQuality;
+		public double dMaxVelocity;
+		public double dVelocityScale;
+
+		/// <summary>
+		/// A zeroed block on the native heap (mode NONE); it lives as long as its owner.
+		/// </summary>
+		public static SRxPTVisualizationConfig* New()
+		{
+			SRxPTVisualizationConfig* p = (SRxPTVisualizationConfig*)System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(SRxPTVisualizationConfig));
+			*p = default(SRxPTVisualizationConfig);
+			return p;
+		}
 	}
 }

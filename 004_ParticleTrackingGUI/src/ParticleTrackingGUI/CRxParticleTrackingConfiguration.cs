@@ -46,10 +46,41 @@ namespace ParticleTrackingGUI
 
 
 		/// <summary>
+		/// A new table owns its native block, filled with the values of the DefaultValue
+		/// attributes, so that a fresh table shows no bold value in the property grid.
+		/// </summary>
+		public CRxParticleTrackingConfiguration()
+		{
+			this.m_pxPivGuiConfig = (SRxPIVconfigGUInterface*)Marshal.AllocHGlobal(sizeof(SRxPIVconfigGUInterface));
+			*this.m_pxPivGuiConfig = default(SRxPIVconfigGUInterface);
+			SRxPIVconfigGUInterface* c = this.m_pxPivGuiConfig;
+			c->calibration_manual = true;
+			c->foc_dist = 100.0;
+			c->foc_plane = 500.0;
+			c->i_upleft_c = c->i_upleft_r = c->i_lowrite_c = c->i_lowrite_r = -1;
+			c->time_match = eRxPivTimeMatchType_t.DISTANCE;
+			c->min_part_r = 0.25;
+			c->max_part_r = 3.0;
+			c->min_part_bri = 30.0;
+			c->max_block_part = 10;
+			c->num_proc = 4;
+			c->use_rayleighs[1] = true;
+			c->use_rayleighs[2] = true;
+			c->max_dist_to_epi_line = 0.75;
+			c->b_evaluate = true;
+			c->start_frame_first_img = 1;
+			c->stop_frame_last_img = 2;
+			c->deltaTime = 1.0;
+		}
+
+
+
+		/// <summary>
 		/// Assigning through the pointers copies the whole struct into this instance's own storage.
 		/// InvertImage is outside the struct and needs its own copy.
 		/// </summary>
 		public CRxParticleTrackingConfiguration(CRxParticleTrackingConfiguration xPTConfig)
+			: this()
 		{
 			// Copy contents of config tables
 			*this.m_pxPivGuiConfig = *xPTConfig.m_pxPivGuiConfig;

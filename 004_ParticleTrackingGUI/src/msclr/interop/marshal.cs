@@ -70,6 +70,18 @@ namespace msclr.interop
 	}
 
 
+	/// <summary>
+	/// The native heap of marshalled strings: buffers are allocated with Marshal.AllocHGlobal.
+	/// </summary>
+	internal static unsafe class NativeHeap
+	{
+		public static void DeleteArray(void* p)
+		{
+			System.Runtime.InteropServices.Marshal.FreeHGlobal((IntPtr)p);
+		}
+	}
+
+
 	internal unsafe class NativeStringHandle : context_node_base, IDisposable
 	{
 		private sbyte* _ptr;
