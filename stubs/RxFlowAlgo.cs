@@ -73,11 +73,6 @@ namespace RxFlow.Algo
     {
         private GCHandle m_hState;
 
-        [return: MarshalAs(UnmanagedType.U1)]
-        private delegate bool BgProgress(int iValue, void* pvObject);
-        private delegate void Progress(EPivProgressType.ID eType, int iValue, void* pvObject);
-        private delegate void Finished(CRxPIVmainframeGUInterface* pxMainframe, void* pvObject);
-
         private class State
         {
             public IntPtr Self;
@@ -85,8 +80,7 @@ namespace RxFlow.Algo
             public CRxLFCameraFormat* Sequence;
             public CRxParticleTrackingData* Data;
             public CRxEvent* Event;
-            public Progress OnProgress;
-            public Finished OnFinished;
+            public IntPtr Progress, Finished;
             public void* CallbackObject;
             public int NextImage, StopImage, LastImage, NextTrackID;
             public byte[] Background;
@@ -119,8 +113,8 @@ namespace RxFlow.Algo
         {
             State s = S;
             s.Parameters = pxParameters; s.Sequence = pxSequence; s.Data = pxData; s.Event = pxEvent;
-            s.OnProgress = pfnProgress == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<Progress>(pfnProgress);
-            s.OnFinished = pfnFinished == IntPtr.Zero ? null : Marshal.GetDelegateForFunctionPointer<Finished>(pfnFinished);
+            s.Progress = pfnProgress;
+            s.Finished = pfnFinished;
             s.CallbackObject = pvCallbackObject;
             s.NextImage = Math.Max(1, pxParameters->Config.start_frame_first_img);
             s.StopImage = Math.Min(pxParameters->Config.stop_frame_last_img, pxSequence->GetImageCount());
@@ -155,15 +149,15 @@ namespace RxFlow.Algo
         private static void ProcessImage(State s, int iImage)
         {
             void* obj = s.CallbackObject;
-            s.OnProgress?.Invoke(EPivProgressType.ID.IMAGE, iImage, obj);
+            Report(s, EPivProgressType.ID.IMAGE, iImage, obj);
             SRxPIVconfigGUInterface* c = &s.Parameters->Config;
             RaySequence seq = s.Sequence->Sequence;
             byte[] img = ProcessedImage(s, c, s.Parameters->InvertImage, seq, iImage);
-            s.OnProgress?.Invoke(EPivProgressType.ID.ESTIMATION_2D, 0, obj);
+            Report(s, EPivProgressType.ID.ESTIMATION_2D, 0, obj);
             CRxPTImageResult r = new CRxPTImageResult { ImageIndex = iImage };
             List<List<int>> lBlobs = FindBlobs(c, img, seq.Width, seq.Height);
-            s.OnProgress?.Invoke(EPivProgressType.ID.ESTIMATION_2D, 100, obj);
-            s.OnProgress?.Invoke(EPivProgressType.ID.ESTIMATION_3D, 0, obj);
+            Report(s, EPivProgressType.ID.ESTIMATION_2D, 100, obj);
+            Report(s, EPivProgressType.ID.ESTIMATION_3D, 0, obj);
             float[] depth = seq.Depth[iImage - 1];
             foreach (List<int> b in lBlobs)
             {
@@ -192,9 +186,17 @@ namespace RxFlow.Algo
             MatchInTime(s, c, r);
             s.Data->Images.Add(r);
             s.LastImage = iImage;
-            s.OnProgress?.Invoke(EPivProgressType.ID.ESTIMATION_3D, 100, obj);
+            Report(s, EPivProgressType.ID.ESTIMATION_3D, 100, obj);
             s.Event->Set();
-            s.OnFinished?.Invoke((CRxPIVmainframeGUInterface*)s.Self, obj);
+            if (s.Finished != IntPtr.Zero)
+                ((delegate* unmanaged[Cdecl]<CRxPIVmainframeGUInterface*, void*, void>)s.Finished)((CRxPIVmainframeGUInterface*)s.Self, obj);
+        }
+
+        /// <summary>Calls the progress function pointer, where there is one.</summary>
+        private static void Report(State s, EPivProgressType.ID eType, int iValue, void* pvObject)
+        {
+            if (s.Progress != IntPtr.Zero)
+                ((delegate* unmanaged[Cdecl]<EPivProgressType.ID, int, void*, void>)s.Progress)(eType, iValue, pvObject);
         }
 
         /// <summary>
@@ -300,14 +302,14 @@ namespace RxFlow.Algo
         public bool ComputeBgImage(CRxLFCameraFormat* pxSequence, uint uStart, uint uStop, uint uTolerance, IntPtr pfnProgress, void* pvCallbackObject)
         {
             RaySequence seq = pxSequence->Sequence;
-            BgProgress fnProgress = Marshal.GetDelegateForFunctionPointer<BgProgress>(pfnProgress);
+            delegate* unmanaged[Cdecl]<int, void*, byte> fnProgress = (delegate* unmanaged[Cdecl]<int, void*, byte>)pfnProgress;
             int i0 = (int)Math.Max(1, uStart), i1 = (int)Math.Min(uStop, (uint)seq.Brightness.Count);
             int n = seq.Width * seq.Height;
             List<byte[]> lImages = new List<byte[]>();
             for (int i = i0; i <= i1; i++)
             {
                 lImages.Add(seq.Brightness[i - 1]);
-                if (!fnProgress((i - i0 + 1) * 100 / (i1 - i0 + 1), pvCallbackObject)) return false;
+                if (fnProgress((i - i0 + 1) * 100 / (i1 - i0 + 1), pvCallbackObject) == 0) return false;
             }
             if (lImages.Count == 0) return false;
             byte[] bg = new byte[n];

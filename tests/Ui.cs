@@ -71,6 +71,47 @@ namespace ParticleTrackingGUI.Tests
             });
         }
 
+        /// <summary>Runs an action; each form of the given type that opens meanwhile is handed to onForm once.</summary>
+        public void With(string sFormType, Action<Form> onForm, Action a)
+        {
+            HashSet<Form> xSeen = new HashSet<Form>();
+            Timer t = new Timer { Interval = 1 };
+            t.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    if (f.GetType().Name == sFormType && f.Visible && xSeen.Add(f)) onForm(f);
+            };
+            t.Start();
+            try { a(); }
+            finally { t.Stop(); t.Dispose(); }
+        }
+
+        public static void Press(Form f, string sButton) { Get<Button>(f, sButton).PerformClick(); }
+
+        /// <summary>The value of one of the window's native pointer fields (mono's reflection does not box them).</summary>
+        public IntPtr Native(string sName)
+        {
+            FieldInfo f = typeof(Form1).GetField(sName, All);
+            System.Reflection.Emit.DynamicMethod m = new System.Reflection.Emit.DynamicMethod(sName, typeof(IntPtr), new[] { typeof(Form1) }, typeof(Form1), true);
+            System.Reflection.Emit.ILGenerator il = m.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+            il.Emit(System.Reflection.Emit.OpCodes.Ldfld, f);
+            il.Emit(System.Reflection.Emit.OpCodes.Conv_I);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            return (IntPtr)m.Invoke(null, new object[] { Form });
+        }
+
+        public unsafe uint Counter(string sName) { return *(uint*)Native(sName); }
+
+        public unsafe RxFlow.Algo.CRxParticleTrackingData* Data
+        {
+            get { return &((CRxParticleTrackingIO*)Native("m_pxDataIO"))->m_xPtData; }
+        }
+
+        public Jalrono.Net.GUI.RxPropertySlider Slider(string sName) { return Get<Jalrono.Net.GUI.RxPropertySlider>(sName); }
+
+        public string Text(string sName) { object x = Get<object>(sName); return (string)x.GetType().GetProperty("Text").GetValue(x); }
+
         /// <summary>Runs an action, answering each message box that opens meanwhile and recording its text.</summary>
         public void Answering(DialogResult eAnswer, Action a)
         {
@@ -116,24 +157,29 @@ namespace ParticleTrackingGUI.Tests
         }
 
         /// <summary>
-        /// Writes a sequence of width x height pixels, 1 mm a pixel: per image, a plus-shaped bright spot
-        /// (centre 200, arms 150) at each given centre, background 10, depth 1 mm (2 mm at the spots).
+        /// Writes a sequence of width x height pixels, 1 mm a pixel: per image, a plus-shaped spot at
+        /// each given centre (centre at its peak, arms at 3/4 of it) on background 10; depth 1 mm,
+        /// and 2 mm, 3 mm, ... at the first, second, ... spot of an image.
         /// </summary>
-        public string Sequence(string sName, int iWidth, int iHeight, params (int x, int y)[][] aImages)
+        public string Sequence(string sName, int iWidth, int iHeight, params (int x, int y, int peak)[][] aImages)
         {
             StringBuilder w = new StringBuilder($"RAYS {iWidth} {iHeight} 1\n");
-            foreach ((int x, int y)[] aSpots in aImages)
+            foreach ((int x, int y, int peak)[] aSpots in aImages)
             {
-                int[,] b = new int[iHeight, iWidth];
-                for (int r = 0; r < iHeight; r++) for (int c = 0; c < iWidth; c++) b[r, c] = 10;
-                foreach ((int x, int y) s in aSpots)
+                int[,] b = new int[iHeight, iWidth], d = new int[iHeight, iWidth];
+                for (int r = 0; r < iHeight; r++) for (int c = 0; c < iWidth; c++) { b[r, c] = 10; d[r, c] = 1; }
+                for (int i = 0; i < aSpots.Length; i++)
                 {
-                    b[s.y, s.x] = 200;
-                    b[s.y - 1, s.x] = b[s.y + 1, s.x] = b[s.y, s.x - 1] = b[s.y, s.x + 1] = 150;
+                    (int x, int y, int peak) s = aSpots[i];
+                    foreach ((int dx, int dy) in new[] { (0, 0), (1, 0), (-1, 0), (0, 1), (0, -1) })
+                    {
+                        b[s.y + dy, s.x + dx] = dx == 0 && dy == 0 ? s.peak : s.peak * 3 / 4;
+                        d[s.y + dy, s.x + dx] = 2 + i;
+                    }
                 }
                 w.Append("IMAGE\n");
                 for (int r = 0; r < iHeight; r++) w.Append(string.Join(" ", Enumerable.Range(0, iWidth).Select(c => b[r, c]))).Append('\n');
-                for (int r = 0; r < iHeight; r++) w.Append(string.Join(" ", Enumerable.Range(0, iWidth).Select(c => b[r, c] > 10 ? "2" : "1"))).Append('\n');
+                for (int r = 0; r < iHeight; r++) w.Append(string.Join(" ", Enumerable.Range(0, iWidth).Select(c => d[r, c]))).Append('\n');
             }
             string sFile = Path.Combine(Dir, sName);
             File.WriteAllText(sFile, w.ToString());
@@ -143,7 +189,7 @@ namespace ParticleTrackingGUI.Tests
         /// <summary>Five images of 20 x 12 pixels with two spots moving right by one pixel an image.</summary>
         public string MovingSpots()
         {
-            return Sequence("spots.rays", 20, 12, Enumerable.Range(0, 5).Select(i => new[] { (3 + i, 3), (3 + i, 8) }).ToArray());
+            return Sequence("spots.rays", 20, 12, Enumerable.Range(0, 5).Select(i => new[] { (3 + i, 3, 200), (3 + i, 8, 200) }).ToArray());
         }
 
         /// <summary>Opens the sequence, configures Stop image and filters for it, and initializes.</summary>
