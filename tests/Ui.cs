@@ -25,6 +25,9 @@ namespace ParticleTrackingGUI.Tests
             Dir = Path.Combine(Path.GetTempPath(), "pt_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
             Form = new Form1();
+            foreach (FieldInfo f in typeof(Form1).GetFields(All).Where(x => typeof(FileDialog).IsAssignableFrom(x.FieldType)))
+                ((FileDialog)f.GetValue(Form)).InitialDirectory = Dir;
+            Set(Form, "m_sDirectoryName", Dir);
             Form.Show();
             Pump(() => false, 200);
         }
@@ -84,6 +87,18 @@ namespace ParticleTrackingGUI.Tests
             t.Start();
             try { a(); }
             finally { t.Stop(); t.Dispose(); }
+        }
+
+        /// <summary>Runs an action, answering the file dialog that opens meanwhile (in the test folder) with the given file.</summary>
+        public void Choose(string sFile, Action a)
+        {
+            With("DialogForm", f =>
+            {
+                FileDialog d = Get<FileDialog>(f, "owner");
+                Pump(() => false, 300);
+                Get<ComboBox>(d, "fileNameComboBox").Text = Path.GetFileName(sFile);
+                Get<Button>(d, "openSaveButton").PerformClick();
+            }, a);
         }
 
         public static void Press(Form f, string sButton) { Get<Button>(f, sButton).PerformClick(); }

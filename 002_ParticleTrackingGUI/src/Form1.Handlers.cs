@@ -237,6 +237,8 @@ unsafe private void ComputeBgImage()
 	using ( BgImageConfig xDialog = new BgImageConfig() )
 	{
 		xDialog.ShowDialog(this, m_xBgImageConfigTable);
+		// The dialog ends by hiding itself, which under mono leaves its owner disabled.
+		Enabled = true;
 		if ( !xDialog.Apply )
 			return;
 		m_xBgImageConfigTable.Set(xDialog.ConfigTable);
