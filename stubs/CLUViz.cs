@@ -84,26 +84,35 @@ namespace CLUViz.Net
 
         protected void Redraw() { m_xView?.Invalidate(); }
 
+        /// <summary>The scene rectangle of the last paint.</summary>
+        private RectangleF m_xBounds = new RectangleF(-1, -1, 2, 2);
+
         protected abstract RectangleF SceneBounds();
 
-        internal abstract void Paint(Graphics g, Rectangle r);
+        internal void Paint(Graphics g, Rectangle r)
+        {
+            m_xBounds = SceneBounds();
+            PaintScene(g, r);
+        }
+
+        protected abstract void PaintScene(Graphics g, Rectangle r);
 
         protected float Scale(Rectangle r)
         {
-            RectangleF b = SceneBounds();
+            RectangleF b = m_xBounds;
             return Math.Min(r.Width / Math.Max(b.Width, 1e-6f), r.Height / Math.Max(b.Height, 1e-6f));
         }
 
         internal PointF ToView(double x, double y, Rectangle r)
         {
-            RectangleF b = SceneBounds();
+            RectangleF b = m_xBounds;
             float s = Scale(r);
             return new PointF(r.X + (float)(x - b.X) * s, r.Y + (float)(y - b.Y) * s);
         }
 
         internal PointF ToScene(Point p, Rectangle r)
         {
-            RectangleF b = SceneBounds();
+            RectangleF b = m_xBounds;
             float s = Scale(r);
             return new PointF(b.X + (p.X - r.X) / s, b.Y + (p.Y - r.Y) / s);
         }
@@ -150,7 +159,7 @@ namespace CLUViz.Net
             return m_xImage == null ? new RectangleF(0, 0, 1, 1) : new RectangleF(-0.5f, -0.5f, m_xImage.Width, m_xImage.Height);
         }
 
-        internal override void Paint(Graphics g, Rectangle r)
+        protected override void PaintScene(Graphics g, Rectangle r)
         {
             if (m_xImage == null) return;
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
@@ -222,7 +231,7 @@ namespace CLUViz.Net
             return new RectangleF(x0 - m, y0 - m, x1 - x0 + 2 * m, y1 - y0 + 2 * m);
         }
 
-        internal override void Paint(Graphics g, Rectangle r)
+        protected override void PaintScene(Graphics g, Rectangle r)
         {
             foreach (LineStrip3D l in m_lLines)
                 if (l.Points.Length > 1)
