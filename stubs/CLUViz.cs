@@ -146,8 +146,6 @@ namespace CLUViz.Net
             Redraw();
         }
 
-        public int MarkerCount { get { return m_lMarkers.Count; } }
-
         public void ClearObjectsAndText()
         {
             m_lMarkers.Clear();
@@ -185,9 +183,6 @@ namespace CLUViz.Net
 
         /// <summary>Animation of the drawn objects: the stand-in only keeps the flag.</summary>
         public bool Animate { get; set; }
-
-        public int PointCount { get { return m_lPoints.Count; } }
-        public int LineCount { get { return m_lLines.Count; } }
 
         public void AddPoints(IEnumerable<ColorPoint3D> aPoints)
         {

@@ -172,7 +172,6 @@ namespace RxFlow.Tools
         }
 
         public Vector3D GetCellVelocity(int iCell) { return G.Velocity[iCell]; }
-        public int GetCellMeasures(int iCell) { return G.Count[iCell]; }
 
         public void AddMeasure(Vector3D xPos, Vector3D xVel)
         {

@@ -1995,6 +1995,8 @@ private void SetConfigFromDialog(bool bDrawImage)
 		m_bSkipNextConfigCallback = true;
 		decimal fMinBrigntness = Convert.ToDecimal(m_xConfigTable.MinimumParticleBrightness);
 		SliderMinParticleBrightness.Value = fMinBrigntness;
+		// A slider that already showed its value raised no change, so its skip must not last.
+		m_bSkipNextConfigCallback = false;
         {
             // The handler is detached so that rescaling the slider does not raise
             // OnVisualizationConfig_Changed.
