@@ -566,6 +566,8 @@ unsafe private void OnViewSubframe_Click(object sender, System.EventArgs e)
 	else if ( sender == TSInfoWindowButton )
 	{
 		if ( m_xContextInfoFrame.IsDisposed ) m_xContextInfoFrame = new ContextInfoWindow();
+		// The info is written as text; the HTML view that the window lays over it stays behind.
+		m_xContextInfoFrame.TBRichTextDisplay.BringToFront();
 		m_xContextInfoFrame.Show(this);
 	}
 	else if ( sender == TSGridConfigButton || sender == ButtonConfigureGrid )
