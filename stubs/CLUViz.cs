@@ -21,7 +21,6 @@ namespace CLUViz.Net
     {
         /// <summary>Scene position of the click: image pixel (x = column, y = row) or x-y in mm.</summary>
         public double X, Y;
-        public MouseButtons Button;
     }
 
     public delegate void ViewMouseEventHandler(object sender, ViewMouseEventArgs e);
@@ -58,7 +57,7 @@ namespace CLUViz.Net
             if (m_bMouseEvents && Tool != null)
             {
                 PointF p = Tool.ToScene(e.Location, ClientRectangle);
-                ViewMouseEvent?.Invoke(this, new ViewMouseEventArgs { X = p.X, Y = p.Y, Button = e.Button });
+                ViewMouseEvent?.Invoke(this, new ViewMouseEventArgs { X = p.X, Y = p.Y });
             }
         }
     }

@@ -14,7 +14,7 @@ using MyRx;
 
 namespace Jalrono
 {
-    public class RaySequence
+    internal class RaySequence
     {
         public int Width, Height;
         public double MMPerPixel;
@@ -71,7 +71,7 @@ namespace Jalrono
             return p;
         }
 
-        public RaySequence Sequence { get { return (RaySequence)m_hSequence.Target; } }
+        internal RaySequence Sequence { get { return (RaySequence)m_hSequence.Target; } }
         public int GetImageCount() { return Sequence.Brightness.Count; }
         public int GetWidth() { return Sequence.Width; }
         public int GetHeight() { return Sequence.Height; }

@@ -133,17 +133,16 @@ namespace RxFlow.Algo
         /// <summary>
         /// Processes the next image on a worker thread: the event is reset, progress is
         /// reported, and when the image is done the event is signalled and the finished callback
-        /// called. Returns false when there is no image left.
+        /// called. Does nothing when there is no image left.
         /// </summary>
-        public bool ComputeNextImage()
+        public void ComputeNextImage()
         {
             State s = S;
-            if (s.NextImage > s.StopImage) return false;
+            if (s.NextImage > s.StopImage) return;
             s.Event->Reset();
             int iImage = s.NextImage++;
             s.Worker = new Thread(() => ProcessImage(s, iImage)) { IsBackground = true };
             s.Worker.Start();
-            return true;
         }
 
         private static void ProcessImage(State s, int iImage)

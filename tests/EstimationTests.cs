@@ -84,11 +84,8 @@ namespace ParticleTrackingGUI.Tests
         [Fact]
         public void ExitWithUnsavedResultsAsks()
         {
-            using (Ui ui = new Ui())
+            using (Ui ui = Ui.Estimated(2))
             {
-                ui.Initialize(ui.MovingSpots(), 2);
-                ui.Click("TSStartButton");
-                ui.Settle();
                 ui.Click("TSMenuExit", System.Windows.Forms.DialogResult.No);
                 Assert.StartsWith("WARNING UNSAVED DATA!", ui.Messages.Single());
                 Assert.True(ui.Form.Visible);

@@ -10,11 +10,8 @@ namespace ParticleTrackingGUI.Tests
         [Fact]
         public void AutoSetGridDrawsVectorsAndFlowLinesAndSaves()
         {
-            using (Ui ui = new Ui())
+            using (Ui ui = Ui.Estimated())
             {
-                ui.Initialize(ui.MovingSpots());
-                ui.Click("TSStartButton");
-                ui.Settle();
                 ui.Click("TSVisualizationModeGridButton");
                 Assert.True(ui.InState("eFINISHED"));
                 Assert.Equal(0u, ui.Counter("m_puNumDrawnLines"));
@@ -57,11 +54,8 @@ namespace ParticleTrackingGUI.Tests
         [Fact]
         public void CancelKeepsTheGridAndSaveWithoutGridSaysSo()
         {
-            using (Ui ui = new Ui())
+            using (Ui ui = Ui.Estimated(3))
             {
-                ui.Initialize(ui.MovingSpots(), 3);
-                ui.Click("TSStartButton");
-                ui.Settle();
                 ui.Click("TSMenuSaveGrid");
                 Assert.Equal("No grid computed, please use grid visualization first.", ui.Messages.Single());
 

@@ -216,6 +216,16 @@ namespace ParticleTrackingGUI.Tests
             Click("TSInitButton");
         }
 
+        /// <summary>A window that has run the moving spots from image 1 to iStop.</summary>
+        public static Ui Estimated(int iStop = 5)
+        {
+            Ui ui = new Ui();
+            ui.Initialize(ui.MovingSpots(), iStop);
+            ui.Click("TSStartButton");
+            ui.Settle();
+            return ui;
+        }
+
         public void Dispose()
         {
             Set(Form, "m_bUnsavedTrackData", false);

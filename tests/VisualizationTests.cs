@@ -7,21 +7,12 @@ namespace ParticleTrackingGUI.Tests
 {
     public class VisualizationTests
     {
-        private static Ui Estimated()
-        {
-            Ui ui = new Ui();
-            ui.Initialize(ui.MovingSpots());
-            ui.Click("TSStartButton");
-            ui.Settle();
-            return ui;
-        }
-
         private static string Drawn(Ui ui) { return ui.Counter("m_puNumDrawnPoints") + " points, " + ui.Counter("m_puNumDrawnLines") + " lines"; }
 
         [Fact]
         public void EachModeDrawsWhatItNames()
         {
-            using (Ui ui = Estimated())
+            using (Ui ui = Ui.Estimated())
             {
                 Assert.Equal("2 points, 2 lines", Drawn(ui));
                 ui.Click("TSVisualizationModeTracksButton");
@@ -40,7 +31,7 @@ namespace ParticleTrackingGUI.Tests
         [Fact]
         public void FilterSlidersChangeWhatIsDrawn()
         {
-            using (Ui ui = Estimated())
+            using (Ui ui = Ui.Estimated())
             {
                 ui.Slider("SliderMinBaselineAngle").Value = 1;
                 Assert.Equal("1 points, 1 lines", Drawn(ui));
@@ -78,7 +69,7 @@ namespace ParticleTrackingGUI.Tests
         [Fact]
         public void ClicksInImageAndPositionsFillTheContextInfo()
         {
-            using (Ui ui = Estimated())
+            using (Ui ui = Ui.Estimated())
             {
                 ui.Click("TSInfoWindowButton");
                 ContextInfoWindow xInfo = ui.Get<ContextInfoWindow>("m_xContextInfoFrame");

@@ -403,9 +403,8 @@ unsafe private void EnableStateControls()
 	TSResetButton.Enabled = bHalted;
 	TSMenuSaveTracks.Enabled = TSMenuSaveVelocities.Enabled = TSMenuSaveGrid.Enabled = bResults;
 	TSMenuExportMovement.Enabled = TSMenuExportPositions.Enabled = bResults;
-	if ( bNotInitialized )
-		InitEnable_Event(TSInitButton, EventArgs.Empty);
-	else
+	// Before initialization the estimation sliders follow the Initialize button (InitEnable_Event).
+	if ( !bNotInitialized )
 		SetEnableEstimationSliders(false);
 }
 
