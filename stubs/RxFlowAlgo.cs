@@ -199,25 +199,30 @@ namespace RxFlow.Algo
         }
 
         /// <summary>
-        /// Each particle takes the nearest unused particle of the previous image and continues
-        /// its track (in PIV mode only within the pairs 1-2, 3-4, ...); else it starts a new one.
+        /// Pairs of a particle and an unused particle of the previous image are taken closest first
+        /// (by brightness and radius first where the VISUAL time matcher is set); a matched particle
+        /// continues the track (in PIV mode only within the pairs 1-2, 3-4, ...), the rest start new ones.
         /// </summary>
         private static void MatchInTime(State s, SRxPIVconfigGUInterface* c, CRxPTImageResult r)
         {
             CRxPTImageResult prev = s.Data->GetImage(r.ImageIndex - 1);
             if (c->m_bPivMode && r.ImageIndex % 2 == 1) prev = null;
-            List<CRxParticle3D> lFree = prev == null ? new List<CRxParticle3D>() : new List<CRxParticle3D>(prev.Particles3D);
+            Dictionary<CRxParticle3D, CRxParticle3D> xMatch = new Dictionary<CRxParticle3D, CRxParticle3D>();
+            HashSet<CRxParticle3D> xUsed = new HashSet<CRxParticle3D>();
+            if (prev != null)
+                foreach ((CRxParticle3D p, CRxParticle3D q) in r.Particles3D.SelectMany(p => prev.Particles3D.Select(q => (p, q)))
+                    .OrderBy(x => c->time_match == eRxPivTimeMatchType_t.VISUAL
+                        ? Math.Abs(x.q.Particle2D.Brightness - x.p.Particle2D.Brightness) + Math.Abs(x.q.Particle2D.Radius - x.p.Particle2D.Radius) : 0)
+                    .ThenBy(x => Distance(x.p, x.q)))
+                    if (!xMatch.ContainsKey(p) && xUsed.Add(q))
+                        xMatch.Add(p, q);
             foreach (CRxParticle3D p in r.Particles3D)
             {
-                CRxParticle3D best = lFree.OrderBy(q => c->time_match == eRxPivTimeMatchType_t.VISUAL
-                        ? Math.Abs(q.Particle2D.Brightness - p.Particle2D.Brightness) + Math.Abs(q.Particle2D.Radius - p.Particle2D.Radius) : 0)
-                    .ThenBy(q => Distance(p, q)).FirstOrDefault();
-                if (best == null)
+                if (!xMatch.TryGetValue(p, out CRxParticle3D best))
                 {
                     p.TrackID = s.NextTrackID++;
                     continue;
                 }
-                lFree.Remove(best);
                 p.TrackID = best.TrackID;
                 double dt = c->deltaTime;
                 CRxVelocity3D v = new CRxVelocity3D { Particle = p, DX = p.X - best.X, DY = p.Y - best.Y, DZ = p.Z - best.Z };

@@ -10,7 +10,7 @@ namespace Jalrono.Net.GUI
     {
         private readonly Label m_xCaption = new Label();
         private readonly TrackBar m_xTrack = new TrackBar();
-        private readonly NumericUpDown m_xNumber = new NumericUpDown();
+        private readonly NumberBox m_xNumber = new NumberBox();
         private readonly ToolTip m_xToolTip = new ToolTip();
         private double m_dStep = 1.0;
 
@@ -79,5 +79,15 @@ namespace Jalrono.Net.GUI
 
         public void BeginInit() { }
         public void EndInit() { SyncTrack(); }
+
+        /// <summary>A number box that takes the typed text when it is left, as with Return.</summary>
+        private sealed class NumberBox : NumericUpDown
+        {
+            protected override void OnLostFocus(EventArgs e)
+            {
+                ValidateEditText();
+                base.OnLostFocus(e);
+            }
+        }
     }
 }

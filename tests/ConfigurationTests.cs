@@ -46,6 +46,29 @@ namespace ParticleTrackingGUI.Tests
         }
 
         [Fact]
+        public unsafe void VisualizationTurnedOnAgainDrawsTheSequenceOpenedWithoutIt()
+        {
+            using (Ui ui = Ui.Estimated())
+            {
+                ui.Click("TSResetButton");
+                string sShort = ui.Sequence("short.rays", 20, 12, new[] { (5, 5, 200) });
+                foreach (bool bShowViz in new[] { false, true })
+                {
+                    ui.Click("TSConfigButton");
+                    ConfigDialog xDialog = ui.Get<ConfigDialog>("m_xConfigDialogFrame");
+                    CRxParticleTrackingConfiguration xTable = Ui.Get<CRxParticleTrackingConfiguration>(xDialog, "m_xConfigTable");
+                    xTable.CameraType = CRxParticleTrackingConfiguration.ERxPivCameraType.R5;
+                    xTable.ShowViz = bShowViz;
+                    Ui.Set(xDialog, "m_sSequenceFileName", sShort);
+                    ui.Answering(DialogResult.OK, () => Ui.Press(xDialog, "m_pxDoneButton"));
+                }
+                Assert.Equal(sShort, ui.Text("TSLabelSeqFilenameDisplay"));
+                Assert.Equal(1, *(int*)ui.Native("m_piSequenceIndexLastDrawn"));
+                Assert.Empty(ui.Messages);
+            }
+        }
+
+        [Fact]
         public void MissingFileAndDoneWithoutCameraTypeAreRefused()
         {
             using (Ui ui = new Ui())

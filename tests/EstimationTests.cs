@@ -72,12 +72,28 @@ namespace ParticleTrackingGUI.Tests
                 Assert.Single(ui.Data->GetImage(1).Particles2D);
 
                 ui.Click("TSResetButton");
-                ui.Slider("SliderMinParticleBrightness").Value = 15;
+                ui.Type("SliderMinParticleBrightness", "20");
+                ui.Type("SliderMinParticleBrightness", "15");
                 Assert.Equal(15.0, ui.Get<CRxParticleTrackingConfiguration>("m_xConfigTable").MinimumParticleBrightness);
                 ui.Click("TSInitButton");
                 ui.Click("TSStepButton");
                 ui.Settle();
                 Assert.Equal(2, ui.Data->GetImage(1).Particles2D.Count);
+            }
+        }
+
+        [Fact]
+        public unsafe void ClosestPairsContinueTracksBeforeAnAppearingParticle()
+        {
+            using (Ui ui = new Ui())
+            {
+                // A spot moves one pixel; a new one, first in scan order, appears 9 pixels away.
+                ui.Initialize(ui.Sequence("appear.rays", 20, 12, new[] { (5, 8, 200) }, new[] { (14, 2, 200), (6, 8, 200) }), 2);
+                ui.Click("TSStartButton");
+                ui.Settle();
+                RxFlow.Algo.CRxPTImageResult xLast = ui.Data->GetImage(2);
+                Assert.Equal(new[] { 1, 0 }, xLast.Particles3D.Select(p => p.TrackID));
+                Assert.Equal(1.0, xLast.Velocities.Single().DX);
             }
         }
 

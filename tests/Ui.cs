@@ -125,6 +125,14 @@ namespace ParticleTrackingGUI.Tests
 
         public Jalrono.Net.GUI.RxPropertySlider Slider(string sName) { return Get<Jalrono.Net.GUI.RxPropertySlider>(sName); }
 
+        /// <summary>Types a value into a slider's number box and leaves the box.</summary>
+        public void Type(string sSlider, string sText)
+        {
+            NumericUpDown xBox = Get<NumericUpDown>(Slider(sSlider), "m_xNumber");
+            xBox.Controls.OfType<TextBox>().Single().Text = sText;
+            Call(xBox, "OnLostFocus", EventArgs.Empty);
+        }
+
         public string Text(string sName) { object x = Get<object>(sName); return (string)x.GetType().GetProperty("Text").GetValue(x); }
 
         /// <summary>Runs an action, answering each message box that opens meanwhile and recording its text.</summary>

@@ -79,6 +79,9 @@ namespace ParticleTrackingGUI.Tests
                 ui.Call("OnViewPositionMouseEvent", null, new ViewMouseEventArgs { X = -2, Y = 2 });
                 Assert.Contains("Position [mm]: -2.5, 2.5, 3", xInfo.TBRichTextDisplay.Text);
                 Assert.Contains("Match count: 5", xInfo.TBRichTextDisplay.Text);
+                ui.Click("TSVisualizationModeTracksButton");
+                ui.Call("OnViewPositionMouseEvent", null, new ViewMouseEventArgs { X = -6.4, Y = 2 });
+                Assert.StartsWith("Image 1, track 1\nPosition [mm]: -6.5, 2.5, 3", xInfo.TBRichTextDisplay.Text);
                 xInfo.Close();
                 ui.Click("TSInfoWindowButton");
                 Assert.True(ui.Get<ContextInfoWindow>("m_xContextInfoFrame").Visible);

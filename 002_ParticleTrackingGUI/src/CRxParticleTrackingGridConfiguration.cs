@@ -5,12 +5,6 @@ using System.ComponentModel;
 namespace ParticleTrackingGUI
 {
     /// <summary>
-    /// Holds the settings for the grid computation, particle constraints and flow-line animation,
-    /// edited in a PropertyGrid through the attributed properties. The protected fields are reached
-    /// only through those properties, the Set methods and CheckGridConfigChanged. PropertyGrid
-    /// lists properties only, so the public field dVelocityScale never appears in the grid.
-    /// </summary>
-    /// <summary>
     /// Module constants: agp() is the velocity clamp bound, which leaves velocities unclamped.
     /// </summary>
     internal static class CModule
@@ -18,6 +12,12 @@ namespace ParticleTrackingGUI
         internal static double agp() { return double.MaxValue; }
     }
 
+    /// <summary>
+    /// Holds the settings for the grid computation, particle constraints and flow-line animation,
+    /// edited in a PropertyGrid through the attributed properties. The protected fields are reached
+    /// only through those properties, the Set methods and CheckGridConfigChanged. PropertyGrid
+    /// lists properties only, so the public field dVelocityScale never appears in the grid.
+    /// </summary>
     public class CRxParticleTrackingGridConfiguration
     {
         #region F I E L D S

@@ -203,6 +203,7 @@ unsafe private void LoadSequence(string sFileName)
 	m_sFileName = sFileName;
 	TSLabelSeqFilenameDisplay.Text = sFileName;
 	GotoState(ERxParticleTrackingGuiState.eNOT_INITIALIZED);
+	*m_piSequenceIndexLastDrawn = 1;
 	DrawImage(1);
 }
 
@@ -771,10 +772,14 @@ unsafe private void OnViewImageMouseEvent(object sender, ViewMouseEventArgs e)
 
 unsafe private void OnViewPositionMouseEvent(object sender, ViewMouseEventArgs e)
 {
+	// In the track modes the view shows the particles of every processed image.
+	bool bTracks = m_eVisMode == ERxParticleTrackingVisualizationMode.eTRACK3D || m_eVisMode == ERxParticleTrackingVisualizationMode.eSINGLETRACK3D;
 	CRxPTImageResult xResult = m_pxDataIO->m_xPtData.GetImage(*m_piActiveImgIndex);
-	if ( xResult == null || xResult.Particles3D.Count == 0 )
+	CRxParticle3D[] aParticles = bTracks ? m_pxDataIO->m_xPtData.Images.SelectMany(r => r.Particles3D).ToArray()
+		: xResult == null ? new CRxParticle3D[0] : xResult.Particles3D.ToArray();
+	if ( aParticles.Length == 0 )
 		return;
-	CRxParticle3D p = xResult.Particles3D.OrderBy(q => (q.X - e.X) * (q.X - e.X) + (q.Y - e.Y) * (q.Y - e.Y)).First();
+	CRxParticle3D p = aParticles.OrderBy(q => (q.X - e.X) * (q.X - e.X) + (q.Y - e.Y) * (q.Y - e.Y)).First();
 	m_xContextInfoFrame.TBRichTextDisplay.Text = string.Format(CultureInfo.InvariantCulture,
 		"Image {0}, track {1}\nPosition [mm]: {2:0.###}, {3:0.###}, {4:0.###}\nMatch count: {5}\nRe-projection error: {6:0.###}\nBaseline angle: {7:0.###}\nOverall quality: {8:0.###}",
 		p.ImageIndex, p.TrackID, p.X, p.Y, p.Z, p.MatchCount, p.ReprojectionError, p.BaselineAngle, p.OverallQuality);
