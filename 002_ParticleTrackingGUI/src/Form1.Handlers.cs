@@ -774,9 +774,8 @@ unsafe private void OnViewPositionMouseEvent(object sender, ViewMouseEventArgs e
 {
 	// In the track modes the view shows the particles of every processed image.
 	bool bTracks = m_eVisMode == ERxParticleTrackingVisualizationMode.eTRACK3D || m_eVisMode == ERxParticleTrackingVisualizationMode.eSINGLETRACK3D;
-	CRxPTImageResult xResult = m_pxDataIO->m_xPtData.GetImage(*m_piActiveImgIndex);
-	CRxParticle3D[] aParticles = bTracks ? m_pxDataIO->m_xPtData.Images.SelectMany(r => r.Particles3D).ToArray()
-		: xResult == null ? new CRxParticle3D[0] : xResult.Particles3D.ToArray();
+	int iImage = *m_piActiveImgIndex;
+	CRxParticle3D[] aParticles = m_pxDataIO->m_xPtData.Images.Where(r => bTracks || r.ImageIndex == iImage).SelectMany(r => r.Particles3D).ToArray();
 	if ( aParticles.Length == 0 )
 		return;
 	CRxParticle3D p = aParticles.OrderBy(q => (q.X - e.X) * (q.X - e.X) + (q.Y - e.Y) * (q.Y - e.Y)).First();
