@@ -50,6 +50,7 @@ namespace ParticleTrackingGUI.Tests
         {
             using (Ui ui = Ui.Estimated())
             {
+                ui.Click("TSVisualizationModeTracksButton");
                 ui.Click("TSResetButton");
                 string sShort = ui.Sequence("short.rays", 20, 12, new[] { (5, 5, 200) });
                 foreach (bool bShowViz in new[] { false, true })
@@ -61,6 +62,7 @@ namespace ParticleTrackingGUI.Tests
                     xTable.ShowViz = bShowViz;
                     Ui.Set(xDialog, "m_sSequenceFileName", sShort);
                     ui.Answering(DialogResult.OK, () => Ui.Press(xDialog, "m_pxDoneButton"));
+                    if (!bShowViz) { ui.Click("TSInitButton"); ui.Click("TSResetButton"); }
                 }
                 Assert.Equal(sShort, ui.Text("TSLabelSeqFilenameDisplay"));
                 Assert.Equal(1, *(int*)ui.Native("m_piSequenceIndexLastDrawn"));

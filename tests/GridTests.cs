@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -20,6 +21,11 @@ namespace ParticleTrackingGUI.Tests
                 ui.Click("ButtonConfigureGrid");
                 GridConfigDialog xDialog = ui.Get<GridConfigDialog>("m_xConfigGridDialogFrame");
                 Assert.True(xDialog.Visible);
+                CRxParticleTrackingGridConfiguration xTable = Ui.Get<CRxParticleTrackingGridConfiguration>(xDialog, "m_xConfigTable");
+                Assert.Equal(0.0, xTable.MinBaselineAngle);
+                xTable.MaxVelocity = 5;
+                TypeDescriptor.GetProperties(xTable)["MaxVelocity"].ResetValue(xTable);
+                Assert.Equal(0.0, xTable.MaxVelocity);
                 xDialog.ButtonAutoGen.PerformClick();
                 xDialog.ButtonOK.PerformClick();
                 Assert.False(xDialog.Visible);
@@ -40,7 +46,6 @@ namespace ParticleTrackingGUI.Tests
                 Assert.Equal(8, asRaw.Count(l => l.EndsWith(" 1 0 0")));
 
                 ui.Click("TSGridConfigButton");
-                CRxParticleTrackingGridConfiguration xTable = Ui.Get<CRxParticleTrackingGridConfiguration>(xDialog, "m_xConfigTable");
                 xTable.VisualizationType = ERxPivGridVisualizationType.FLOWLINES;
                 xTable.MinNumFlowLineNodes = 2;
                 xTable.GridResX = xTable.GridResZ = 1;

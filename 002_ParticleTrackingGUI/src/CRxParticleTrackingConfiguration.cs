@@ -34,8 +34,9 @@ namespace ParticleTrackingGUI
         }
 
 
-        public CRxParticleTrackingConfiguration(CRxParticleTrackingConfiguration xPTConfig)
+        unsafe public CRxParticleTrackingConfiguration(CRxParticleTrackingConfiguration xPTConfig)
         {
+            m_pxPivGuiConfig = (RxFlow.Algo.SRxPIVconfigGUInterface*)Marshal.AllocHGlobal(sizeof(RxFlow.Algo.SRxPIVconfigGUInterface));
             Set(xPTConfig);
         }
 

@@ -748,7 +748,7 @@ namespace ParticleTrackingGUI
             }
         }
 
-        [CategoryAttribute("Data Constraints"), DescriptionAttribute("Double: Maximum allowed velocity in [mm/s], 0 to ignore constraint. Use 'Auto Set', to adopt value from GUI slider in Movement tab!"), DefaultValue(1.0),DisplayName("Max. velocity")]
+        [CategoryAttribute("Data Constraints"), DescriptionAttribute("Double: Maximum allowed velocity in [mm/s], 0 to ignore constraint. Use 'Auto Set', to adopt value from GUI slider in Movement tab!"), DefaultValue(0.0),DisplayName("Max. velocity")]
         public double MaxVelocity
         {
             get { return dMaxVelocity; }

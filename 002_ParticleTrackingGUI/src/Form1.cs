@@ -2079,13 +2079,13 @@ unsafe private void GotoVisMode( ERxParticleTrackingVisualizationMode eVisMode, 
              && m_eGuiState != ERxParticleTrackingGuiState.eCOMPUTING_PAUSE )
 			throw Jalrono.Net.RxException.CreateFirst( "Changing visualization mode allowed only in non-active states (PAUSED/FINISHED)!", "Form1.cpp", "ParticleTrackingGUI::Form1::GotoVisMode", 2774);
 
-		// Switching to a different mode empties both 3D views and resets the drawn counters. Both
-		// view tools must exist here, because they are used without a null check.
+		// Switching to a different mode empties both 3D views and resets the drawn counters. With
+		// visualization off in the configuration, the view tools are gone.
 		if ( eVisMode != m_eVisMode ) 
 		{
-			m_xViewPositions.Clear();
+			if ( m_xViewPositions != null ) m_xViewPositions.Clear();
 			*m_puNumDrawnPoints = 0;
-			m_xViewMovements.Clear();
+			if ( m_xViewMovements != null ) m_xViewMovements.Clear();
 			*m_puNumDrawnLines = 0;
 		}
 

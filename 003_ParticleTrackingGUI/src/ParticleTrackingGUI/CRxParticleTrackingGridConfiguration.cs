@@ -709,7 +709,7 @@ public class CRxParticleTrackingGridConfiguration
   }
 
   [ CategoryAttribute("Data Constraints"),
-    DefaultValueAttribute(((double)1.0)),
+    DefaultValueAttribute(((double)0.0)),
     DisplayName("Max. velocity"),
     DescriptionAttribute("Double: Maximum allowed velocity in [mm/s], 0 to ignore constraint. Use 'Auto Set', to adopt value from GUI slider in Movement tab!")]
   public double MaxVelocity {

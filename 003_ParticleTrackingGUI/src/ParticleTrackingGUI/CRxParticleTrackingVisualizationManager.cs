@@ -215,57 +215,75 @@ namespace ParticleTrackingGUI
             private unsafe void Clear()
             {
                 // Each container is deleted only when allocated, because the protected constructor
-                // leaves all of them null. The pointers are not reset afterwards, so this must run
-                // at most once per instance.
+                // leaves all of them null. The pointers are reset afterwards, so a second Dispose
+                // frees nothing twice.
                 if (m_pvecParticles3D != null)
                 {
                     Particle3DVector.Delete(m_pvecParticles3D);
+                    m_pvecParticles3D = null;
                 }
 
                 if (m_pvecVelocities3D != null)
                 {
                     Velocity3DVector.Delete(m_pvecVelocities3D);
+                    m_pvecVelocities3D = null;
                 }
 
                 if (m_pvecTrackIDs != null)
                 {
                     IntVector.Delete(m_pvecTrackIDs);
+                    m_pvecTrackIDs = null;
                 }
 
                 if (m_pvecTracksMaxDeplacement != null)
                 {
                     FloatVector.Delete(m_pvecTracksMaxDeplacement);
+                    m_pvecTracksMaxDeplacement = null;
                 }
 
                 if (m_pvecTracksMaxReprojectionError != null)
                 {
                     FloatVector.Delete(m_pvecTracksMaxReprojectionError);
+                    m_pvecTracksMaxReprojectionError = null;
                 }
 
                 if (m_pvecTracksMinMaxBaselineAngle != null)
                 {
                     FloatVector.Delete(m_pvecTracksMinMaxBaselineAngle);
+                    m_pvecTracksMinMaxBaselineAngle = null;
                 }
 
                 if (m_pvecTracksMinMatches3D != null)
                 {
                     MatchCountVector.Delete(m_pvecTracksMinMatches3D);
+                    m_pvecTracksMinMatches3D = null;
                 }
 
                 if (m_pvecTracksIndices != null)
                 {
                     IndexVector.Delete(m_pvecTracksIndices);
+                    m_pvecTracksIndices = null;
                 }
 
                 if (m_pvecValidParticles3DIndices_ActiveFrame != null)
                 {
                     IntVector.Delete(m_pvecValidParticles3DIndices_ActiveFrame);
+                    m_pvecValidParticles3DIndices_ActiveFrame = null;
                 }
 
                 if (m_pvecValidTracks != null)
                 {
                     IntVector.Delete(m_pvecValidTracks);
+                    m_pvecValidTracks = null;
                 }
+
+                if (m_pxLastVisualizationConfig != null)
+                {
+                    MyRx.MyRx.delete(m_pxLastVisualizationConfig);
+                    m_pxLastVisualizationConfig = null;
+                }
+
+                ClearGrid();
             }
 
 

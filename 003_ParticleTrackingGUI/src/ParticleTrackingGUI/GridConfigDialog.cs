@@ -312,8 +312,9 @@ namespace ParticleTrackingGUI
         {
             // refresh properties from current settings which may have come in from Control Panel
             m_xConfigTable.Set(m_xActiveConfig);
-            // The grid is reassigned so it re-reads values that Set changed behind its back.
-            PropertyGrid.SelectedObject = m_xConfigTable;
+            // Shown runs after VisibleChanged, so the filter limits handed in by the setters are
+            // taken again, and the grid is reassigned to re-read what changed behind its back.
+            OnPropertyChangedFromExtern(sender, e);
 
         }
 
@@ -402,12 +403,12 @@ namespace ParticleTrackingGUI
         /// <param name="e"></param>
         public void OnButtonCancel(Object sender, EventArgs e)
         {
-            // Cancel discards edits by copying the active config back over the display table, then
-            // clears both flags so RedrawNeeded reports nothing.
+            // Cancel discards edits by copying the active config back over the display table. A
+            // redraw owed to a change already applied is still reported by RedrawNeeded.
             m_xConfigTable.Set(m_xActiveConfig);
             PropertyGrid.SelectedObject = m_xConfigTable;
+            if (m_bConfigChanged) m_bRedrawNeeded = false;
             m_bConfigChanged = false;
-            m_bRedrawNeeded = false;
             ButtonApply.Enabled = false;
             Hide();
 

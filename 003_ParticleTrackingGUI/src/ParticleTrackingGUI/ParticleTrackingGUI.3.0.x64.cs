@@ -195,11 +195,11 @@ namespace ParticleTrackingGUI
         {
             m_bLastViewCanceled = false;
             m_xConfigTable_ext.Set(xConfigTable);
+            // Refills the working table from the incoming values before the grid shows it, so
+            // edits left over from a cancelled earlier view do not carry into this one.
+            m_xConfigTable.Set(m_xConfigTable_ext);
             m_pxPropertyGrid.SelectedObject = m_xConfigTable;
             m_pxPropertyGrid.Refresh();
-            // Refills the working table from the incoming values, so edits left over from a
-            // cancelled earlier view do not carry into this one.
-            m_xConfigTable.Set(m_xConfigTable_ext);
             m_sDirectoryName = sWorkDir;
             m_pxSelectWorkDir.Text = sWorkDir;
             m_sSequenceFileName = sSequenceFilename;

@@ -240,12 +240,12 @@ namespace ParticleTrackingGUI
         {
             this.bApplyChanges = true;
             m_xBgImgConfig_ext.Set(xConfigTable);
-            // Now bind main table object to property grid.
-            this.propertyGrid1.SelectedObject = m_xBgImgConfig;
-            propertyGrid1.Refresh();
             // The master is loaded from the caller's values, so the grid starts from them rather
             // than from the last edit.
             m_xBgImgConfig.Set(m_xBgImgConfig_ext);
+            // Now bind main table object to property grid.
+            this.propertyGrid1.SelectedObject = m_xBgImgConfig;
+            propertyGrid1.Refresh();
             // Call Base-Class:
             base.ShowDialog(owner);
         }

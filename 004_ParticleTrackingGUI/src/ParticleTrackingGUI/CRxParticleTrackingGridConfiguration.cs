@@ -868,7 +868,7 @@ namespace ParticleTrackingGUI
         [Category("Data Constraints")]
         [DisplayName("Max. velocity")]
         [Description("Double: Maximum allowed velocity in [mm/s], 0 to ignore constraint. Use 'Auto Set', to adopt value from GUI slider in Movement tab!")]
-        [DefaultValue(1.0)]
+        [DefaultValue(0.0)]
         public double MaxVelocity
         {
             set { dMaxVelocity = value; }

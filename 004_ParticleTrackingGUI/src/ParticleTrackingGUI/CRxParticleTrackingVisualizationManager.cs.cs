@@ -310,6 +310,7 @@ m_pxLastVisualizationConfig = pxConfig;
             if (disposing)
             {
                 DestructHelper();
+                ClearGrid();
             }
         }
 

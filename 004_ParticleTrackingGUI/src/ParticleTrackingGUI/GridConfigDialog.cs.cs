@@ -244,12 +244,13 @@ namespace ParticleTrackingGUI
 
       /// <summary>
       /// Discards any unapplied edits from an earlier hidden session by reloading the table from
-      /// the active config.
+      /// the active config. Shown runs after VisibleChanged, so the filter limits handed in by the
+      /// setters are taken again.
       /// </summary>
       public void OnThisShown(Object sender, EventArgs e)
       {
          m_xConfigTable.Set(m_xActiveConfig);
-         PropertyGrid.SelectedObject = m_xConfigTable;
+         OnPropertyChangedFromExtern(sender, e);
       }
 
       public void SetMinMatchCount(uint uIn)
@@ -330,8 +331,9 @@ namespace ParticleTrackingGUI
          m_xConfigTable.Set(m_xActiveConfig);
          PropertyGrid.SelectedObject = m_xConfigTable;
 
+         // A redraw owed to a change already applied is still reported by RedrawNeeded.
+         if (m_bConfigChanged) m_bRedrawNeeded = false;
          m_bConfigChanged = false;
-         m_bRedrawNeeded = false;
          ButtonApply.Enabled = false;
          Hide();
       }
