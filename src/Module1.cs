@@ -34,24 +34,24 @@ internal class Module1
 	/// The native copy and teardown of the opaque values: a copy takes the source's bytes, a
 	/// teardown clears the value.
 	/// </summary>
-	internal static unsafe void app(std.NativeValue32* e, std.NativeValue32* t)
+	internal static unsafe void CopyNativeValue32(std.NativeValue32* pxTarget, std.NativeValue32* pxSource)
 	{
-		*e = *t;
+		*pxTarget = *pxSource;
 	}
 
-	internal static unsafe void apq(std.NativeValue32* e)
+	internal static unsafe void DestroyNativeValue32(std.NativeValue32* pxValue)
 	{
-		*e = default(std.NativeValue32);
+		*pxValue = default(std.NativeValue32);
 	}
 
-	internal static unsafe void ahu(RxFlow.Algo.SRxPIVconfig* e, RxFlow.Algo.SRxPIVconfig* t)
+	internal static unsafe void CopyPIVconfig(RxFlow.Algo.SRxPIVconfig* pxTarget, RxFlow.Algo.SRxPIVconfig* pxSource)
 	{
-		*e = *t;
+		*pxTarget = *pxSource;
 	}
 
-	internal static unsafe void aht(RxFlow.Algo.SRxPIVconfig* e)
+	internal static unsafe void DestroyPIVconfig(RxFlow.Algo.SRxPIVconfig* pxValue)
 	{
-		*e = default(RxFlow.Algo.SRxPIVconfig);
+		*pxValue = default(RxFlow.Algo.SRxPIVconfig);
 	}
 
 	internal static void CatchUnhandled(object sender, UnhandledExceptionEventArgs args)

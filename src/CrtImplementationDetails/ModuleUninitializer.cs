@@ -1,4 +1,4 @@
-namespace b
+namespace CrtImplementationDetails
 {
 	/// <summary>
 	/// Stack of handlers that run when the AppDomain unloads or the process exits. Handlers run
@@ -11,12 +11,12 @@ namespace b
 		{
 			// The flag is set by Monitor.Enter only once the lock is really held, so the finally
 			// block never exits a lock it did not take.
-			bool e = false;
+			bool bLockTaken = false;
 			System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 				System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
-				System.Threading.Monitor.Enter(@lock, ref e);
+				System.Threading.Monitor.Enter(@lock, ref bLockTaken);
 				// Prepares the handler ahead of time so it can run during shutdown inside a
 				// constrained region.
 				System.Runtime.CompilerServices.RuntimeHelpers.PrepareDelegate(handler);
@@ -24,7 +24,7 @@ namespace b
 			}
 			finally
 			{
-				if (e)
+				if (bLockTaken)
 				{
 					System.Threading.Monitor.Exit(@lock);
 				}
@@ -52,9 +52,9 @@ namespace b
 		{
 			// A single delegate is used for both events, so an unload that is followed by process
 			// exit can run the handlers twice.
-			System.EventHandler e = new System.EventHandler(this.SingletonDomainUnload);
-			System.AppDomain.CurrentDomain.DomainUnload += e;
-			System.AppDomain.CurrentDomain.ProcessExit += e;
+			System.EventHandler handler = new System.EventHandler(this.SingletonDomainUnload);
+			System.AppDomain.CurrentDomain.DomainUnload += handler;
+			System.AppDomain.CurrentDomain.ProcessExit += handler;
 		}
 
 		[System.Security.SecurityCriticalAttribute]
@@ -63,12 +63,12 @@ namespace b
 		{
 			System.Collections.IEnumerator en;
 			System.IDisposable d;
-			bool e = false;				
+			bool bLockTaken = false;
 			System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 				System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
-				System.Threading.Monitor.Enter(@lock, ref e);
+				System.Threading.Monitor.Enter(@lock, ref bLockTaken);
 				en = this.GetEnumerator();
 				try
 				{
@@ -79,8 +79,7 @@ namespace b
 				}
 				finally
 				{
-					System.Collections.IEnumerator enum2 = en;
-					d = enum2 as System.IDisposable;
+					d = en as System.IDisposable;
 					if (d != null)
 					{
 						d.Dispose();
@@ -89,7 +88,7 @@ namespace b
 			}
 			finally
 			{
-				if (e)
+				if (bLockTaken)
 				{
 					System.Threading.Monitor.Exit(@lock);
 				}

@@ -5,14 +5,6 @@ using System.ComponentModel;
 namespace ParticleTrackingGUI
 {
     /// <summary>
-    /// Module constants: agp() is the velocity clamp bound, which leaves velocities unclamped.
-    /// </summary>
-    internal static class CModule
-    {
-        internal static double agp() { return double.MaxValue; }
-    }
-
-    /// <summary>
     /// Holds the settings for the grid computation, particle constraints and flow-line animation,
     /// edited in a PropertyGrid through the attributed properties. The protected fields are reached
     /// only through those properties, the Set methods and CheckGridConfigChanged. PropertyGrid
@@ -107,14 +99,13 @@ namespace ParticleTrackingGUI
 
         // User clamping:
 
-            dVelMaxX      = CModule.agp();
-            // The velocity clamp starts symmetric around zero, with both ends taken from
-            // CModule.agp().
-            dVelMinX      = -CModule.agp();
-            dVelMaxY      = CModule.agp();
-            dVelMinY      = -CModule.agp();
-            dVelMaxZ      = CModule.agp();
-            dVelMinZ      = -CModule.agp();
+            dVelMaxX      = double.MaxValue;
+            // The velocity clamp starts symmetric around zero, with both ends at double.MaxValue.
+            dVelMinX      = -double.MaxValue;
+            dVelMaxY      = double.MaxValue;
+            dVelMinY      = -double.MaxValue;
+            dVelMaxZ      = double.MaxValue;
+            dVelMinZ      = -double.MaxValue;
 
             uGridResX     = 1;
             uGridResY     = 1;

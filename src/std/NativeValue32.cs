@@ -17,9 +17,9 @@ namespace std
 		/// copy does.
 		/// </summary>
 		[System.Runtime.CompilerServices.SpecialNameAttribute]
-		public static unsafe void CopyFrom(NativeValue32* e, NativeValue32* t)
+		public static unsafe void CopyFrom(NativeValue32* pxTarget, NativeValue32* pxSource)
 		{
-			Module1.app(e, t);
+			Module1.CopyNativeValue32(pxTarget, pxSource);
 		}
 
 		/// <summary>
@@ -27,9 +27,9 @@ namespace std
 		/// the native teardown.
 		/// </summary>
 		[System.Runtime.CompilerServices.SpecialNameAttribute]
-		public static unsafe void DestroyValue(NativeValue32* e)
+		public static unsafe void DestroyValue(NativeValue32* pxValue)
 		{
-			Module1.apq(e);
+			Module1.DestroyNativeValue32(pxValue);
 		}
 	}
 }

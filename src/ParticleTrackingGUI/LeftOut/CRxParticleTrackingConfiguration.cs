@@ -42,7 +42,7 @@ namespace ParticleTrackingGUI
 
         unsafe public void Set(CRxParticleTrackingConfiguration xPTConfig)
         {
-            RxFlow.Algo.CRxPIVconfigGUinterface.afl(m_pxPivGuiConfig, xPTConfig.m_pxPivGuiConfig);
+            RxFlow.Algo.CRxPIVconfigGUinterface.CopyFrom(m_pxPivGuiConfig, xPTConfig.m_pxPivGuiConfig);
             // InvertImage is held only in managed memory, so it is copied apart from the native
             // settings.
             m_bInvertImage = xPTConfig.m_bInvertImage;

@@ -1,5 +1,6 @@
 using System;
 using Jalrono.Net;
+using RxFlow.Tools;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 
@@ -19,18 +20,18 @@ namespace ParticleTrackingGUI
         protected Vector3D m_vecPosMin;
         protected Jalrono.Net.ColorPoint3D[][] m_paParticles3Dnet;
         protected Jalrono.Net.LineStrip3D[][] m_paVelocities3Dnet;
-        protected std.fc m_pvecParticles3D;
-        protected std.fd m_pvecVelocities3D;
-        protected std.bs m_pvecTrackIDs;
-        protected std.ch m_pvecTracksMaxReprojectionError;
-        protected std.ch m_pvecTracksMinMaxBaselineAngle;
-        protected std.ch m_pvecTracksMaxDeplacement;
-        protected std.bs m_pvecTracksMinMatches3D;
-        protected std.ff m_pvecTracksIndices;
+        protected Particle3DVector m_pvecParticles3D;
+        protected Velocity3DVector m_pvecVelocities3D;
+        protected IntVector m_pvecTrackIDs;
+        protected FloatVector m_pvecTracksMaxReprojectionError;
+        protected FloatVector m_pvecTracksMinMaxBaselineAngle;
+        protected FloatVector m_pvecTracksMaxDeplacement;
+        protected IntVector m_pvecTracksMinMatches3D;
+        protected IndexVector m_pvecTracksIndices;
         protected int m_iLastImageIndex_VisualizationResult3D;
-        protected std.bs m_pvecValidParticles3DIndices_ActiveFrame;
-        protected std.bs m_pvecValidTracks;
-        protected RxFlow.Tools.fb m_pxFlowGrid;
+        protected IntVector m_pvecValidParticles3DIndices_ActiveFrame;
+        protected IntVector m_pvecValidTracks;
+        protected RxFlow.Tools.FlowGrid m_pxFlowGrid;
         protected SRxPTVisualizationConfig m_pxLastVisualizationConfig;
         protected CRxParticleTrackingGridConfiguration m_pxLastGridConfig;
 
@@ -44,24 +45,24 @@ namespace ParticleTrackingGUI
             m_dGridColorVelBound = CRxParticleTrackingConsts.GridColorVelBound;
             m_dMaxVelocity = 0.0;
             SRxPTVisualizationConfig xVisualizationConfig;
-            std.bs vecValidParticles3DIndices_ActiveFrame;
-            std.bs vecTrackIDs;
-            std.ff tracksIndices;
-            std.ch vecTracksMaxDeplacement;
-            std.ch vecTracksMaxReprojectionError;
-            std.ch vecTracksMinMaxBaselineAngle;
-            std.bs vecTracksMinMatches3D;
-            std.bs vecValidTracks;
-            std.fc vecParticles3D;
-            std.fd vecVelocities3D;
+            IntVector vecValidParticles3DIndices_ActiveFrame;
+            IntVector vecTrackIDs;
+            IndexVector tracksIndices;
+            FloatVector vecTracksMaxDeplacement;
+            FloatVector vecTracksMaxReprojectionError;
+            FloatVector vecTracksMinMaxBaselineAngle;
+            IntVector vecTracksMinMatches3D;
+            IntVector vecValidTracks;
+            Particle3DVector vecParticles3D;
+            Velocity3DVector vecVelocities3D;
             m_vecPosMax = new Vector3D(0.0, 0.0, 0.0);
             m_vecPosMin = new Vector3D(0.0, 0.0, 0.0);
             // One jagged row per estimation; the inner arrays stay null until a caller fills them.
             m_paParticles3Dnet = new Jalrono.Net.ColorPoint3D[(int)(nMaxNumEstimations)][];
             m_paVelocities3Dnet = new Jalrono.Net.LineStrip3D[(int)(nMaxNumEstimations)][];
-            vecParticles3D = new std.fc();
-            vecVelocities3D = new std.fd();
-            vecTrackIDs = new std.bs();
+            vecParticles3D = new Particle3DVector();
+            vecVelocities3D = new Velocity3DVector();
+            vecTrackIDs = new IntVector();
             // Track-level arrays get twenty slots per estimation; for example 50 estimations gives
             // 1000 track slots. The product is unsigned, so a very large count wraps before the
             // int cast.
@@ -69,15 +70,15 @@ namespace ParticleTrackingGUI
             vecParticles3D.resize((int)nMaxNumEstimations);
             vecVelocities3D.resize((int)nMaxNumEstimations);
             vecTrackIDs.resize((int)(nMaxNumTracks));
-            vecTracksMaxDeplacement = new std.ch();
+            vecTracksMaxDeplacement = new FloatVector();
             vecTracksMaxDeplacement.resize((int)nMaxNumTracks);
-            vecTracksMaxReprojectionError = new std.ch();
+            vecTracksMaxReprojectionError = new FloatVector();
             vecTracksMaxReprojectionError.resize((int)(nMaxNumTracks));
-            vecTracksMinMaxBaselineAngle = new std.ch();
+            vecTracksMinMaxBaselineAngle = new FloatVector();
             vecTracksMinMaxBaselineAngle.resize((int)(nMaxNumTracks));
-            vecTracksMinMatches3D = new std.bs();
+            vecTracksMinMatches3D = new IntVector();
             vecTracksMinMatches3D.resize((int)(nMaxNumTracks));
-            tracksIndices = new std.ff();
+            tracksIndices = new IndexVector();
             tracksIndices.resize((int)(nMaxNumTracks));
             m_pvecParticles3D = vecParticles3D;
             m_pvecVelocities3D = vecVelocities3D;
@@ -89,8 +90,8 @@ namespace ParticleTrackingGUI
             m_pvecTracksMinMatches3D = vecTracksMinMatches3D;
             // -1 marks that no frame has been visualised yet.
             m_iLastImageIndex_VisualizationResult3D = -1;
-            vecValidParticles3DIndices_ActiveFrame = new std.bs();
-            vecValidTracks = new std.bs();
+            vecValidParticles3DIndices_ActiveFrame = new IntVector();
+            vecValidTracks = new IntVector();
             xVisualizationConfig = new SRxPTVisualizationConfig();
             m_pvecValidParticles3DIndices_ActiveFrame = vecValidParticles3DIndices_ActiveFrame;
             m_pvecValidTracks = vecValidTracks;
@@ -133,15 +134,15 @@ m_pxLastVisualizationConfig = pxConfig;
         /// </summary>
         private void DestructHelper()
         {
-            std.bs vecValidParticles3DIndices_ActiveFrame;
-            std.ff tracksIndices;
-            std.bs vecTracksMinMatches3D;
-            std.ch vecTracksMinMaxBaselineAngle;
-            std.ch vecTracksMaxReprojectionError;
-            std.ch vecTracksMaxDeplacement;
-            std.bs vecTrackIDs;
-            std.fd vecVelocities3D;
-            std.fc vecParticles3D;
+            IntVector vecValidParticles3DIndices_ActiveFrame;
+            IndexVector tracksIndices;
+            IntVector vecTracksMinMatches3D;
+            FloatVector vecTracksMinMaxBaselineAngle;
+            FloatVector vecTracksMaxReprojectionError;
+            FloatVector vecTracksMaxDeplacement;
+            IntVector vecTrackIDs;
+            Velocity3DVector vecVelocities3D;
+            Particle3DVector vecParticles3D;
 
             vecValidParticles3DIndices_ActiveFrame = m_pvecValidParticles3DIndices_ActiveFrame;
             if (vecValidParticles3DIndices_ActiveFrame != null)
@@ -197,7 +198,7 @@ m_pxLastVisualizationConfig = pxConfig;
                 vecParticles3D.Dispose();
             }
 
-            std.bs vecValidTracks;
+            IntVector vecValidTracks;
             vecValidTracks = m_pvecValidTracks;
             if (vecValidTracks != null)
             {
@@ -233,7 +234,7 @@ m_pxLastVisualizationConfig = pxConfig;
 #endregion
 
 #region RxFlow::Tools::CRxFlowGrid3D<>* GetGrid()
-        public RxFlow.Tools.fb GetGrid()
+        public RxFlow.Tools.FlowGrid GetGrid()
         {
             return m_pxFlowGrid;
         }
@@ -242,7 +243,7 @@ m_pxLastVisualizationConfig = pxConfig;
 #region void ClearGrid()
         public void ClearGrid()
         {
-            RxFlow.Tools.fb xFlowGrid;
+            RxFlow.Tools.FlowGrid xFlowGrid;
 
             xFlowGrid = m_pxFlowGrid;
             if (xFlowGrid != null)
@@ -287,14 +288,14 @@ m_pxLastVisualizationConfig = pxConfig;
 
 
 #region std::vector_CRxParticleTrackingParticle3D* GetParticles3DVector()
-        public std.fc GetParticles3DVector()
+        public Particle3DVector GetParticles3DVector()
         {
             return (m_pvecParticles3D);
         }
 #endregion
 
 #region std::vector_CRxParticleTrackingVelocity3D* GetVelocities3DVector()
-        public std.fd GetVelocities3DVector()
+        public Velocity3DVector GetVelocities3DVector()
         {
             return (m_pvecVelocities3D);
         }

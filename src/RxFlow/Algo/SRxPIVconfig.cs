@@ -18,15 +18,15 @@ namespace RxFlow.Algo
 		/// Native copy routine; the block is never copied field by field in C#.
 		/// </summary>
 		[System.Runtime.CompilerServices.SpecialNameAttribute]
-		public static unsafe void CopyFrom(SRxPIVconfig* e, SRxPIVconfig* t)
+		public static unsafe void CopyFrom(SRxPIVconfig* pxTarget, SRxPIVconfig* pxSource)
 		{
-			Module1.ahu(e, t);
+			Module1.CopyPIVconfig(pxTarget, pxSource);
 		}
 
 		[System.Runtime.CompilerServices.SpecialNameAttribute]
-		public static unsafe void DestroyValue(SRxPIVconfig* e)
+		public static unsafe void DestroyValue(SRxPIVconfig* pxValue)
 		{
-			Module1.aht(e);
+			Module1.DestroyPIVconfig(pxValue);
 		}
 	}
 }
