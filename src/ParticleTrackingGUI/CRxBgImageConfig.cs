@@ -51,8 +51,7 @@ namespace ParticleTrackingGUI
 
                 // The stop index is pushed up rather than the start pulled down. For example,
                 // start 5 with stop 3 gives stop 6.
-                uint ui = uStartImage; 
-                if (this.uStopImage <= ui) { this.uStopImage = ui + 1; }
+                if (this.uStopImage <= uStartImage) { this.uStopImage = uStartImage + 1; }
             }
         }
 
@@ -71,8 +70,7 @@ namespace ParticleTrackingGUI
 
                 // A stop at or below start is raised to start + 1. For example, start 4 with stop
                 // 3 gives stop 5.
-                uint ui = uStartImage;
-                if (ui >= this.uStopImage) { this.uStopImage = ui + 1; }
+                if (uStartImage >= this.uStopImage) { this.uStopImage = uStartImage + 1; }
             }
         }
 

@@ -131,23 +131,20 @@ namespace ParticleTrackingGUI
 				// twice leaves the values alone.
 				if (!value)
 				{
-					SRxPIVconfigGUInterface* pxCfg = m_pxPivGuiConfig;
-
-					if (pxCfg->calibration_manual)
+					if (m_pxPivGuiConfig->calibration_manual)
 					{
 						// Switch back to default values
 						m_pxPivGuiConfig->foc_dist = 100;
 						// calibration_manual is only written at the end of this setter, so it is
 						// still true here and foc_plane is reset to 500. The values 100 and 500
 						// match the DefaultValue of the two focal properties.
-						SRxPIVconfigGUInterface* pxCfgCur = m_pxPivGuiConfig;
-						if (!pxCfgCur->calibration_manual)
+						if (!m_pxPivGuiConfig->calibration_manual)
 						{
 							System.Windows.Forms.MessageBox.Show("Please activate \"Manual Calibration\" to override ray-sequence calibration.");
 						}
 						else
 						{
-							pxCfgCur->foc_plane = 500;
+							m_pxPivGuiConfig->foc_plane = 500;
 						}
 						// Position of cameras may be calibrated - reset
 						m_pxPivGuiConfig->m_eCameraType = eRxPivCameraType_t.NOTYPE;
@@ -173,16 +170,15 @@ namespace ParticleTrackingGUI
 			}
 			set
 			{
-				SRxPIVconfigGUInterface* pxCfg = m_pxPivGuiConfig;
 				// While manual calibration is off, the value is refused with a message and the old
 				// one kept. Code that sets both must set ManualCalibration to true first.
-				if (!pxCfg->calibration_manual)
+				if (!this.m_pxPivGuiConfig->calibration_manual)
 				{
 					System.Windows.Forms.MessageBox.Show("Please activate \"Manual Calibration\" to override ray-sequence calibration.");
 				}
 				else
 				{
-					pxCfg->foc_dist = value;
+					this.m_pxPivGuiConfig->foc_dist = value;
 				}
 			}
 		}
@@ -201,14 +197,13 @@ namespace ParticleTrackingGUI
 			}
 			set
 			{
-				SRxPIVconfigGUInterface* pxCfg = m_pxPivGuiConfig;
-				if (!pxCfg->calibration_manual)
+				if (!this.m_pxPivGuiConfig->calibration_manual)
 				{
 					System.Windows.Forms.MessageBox.Show("Please activate \"Manual Calibration\" to override ray-sequence calibration.");
 				}
 				else
 				{
-					pxCfg->foc_plane = value;
+					this.m_pxPivGuiConfig->foc_plane = value;
 				}
 			}
 		}
@@ -561,8 +556,7 @@ namespace ParticleTrackingGUI
 		{
 			get
 			{
-				bool b = this.m_pxPivGuiConfig->m_bPivMode;
-				return b;
+				return this.m_pxPivGuiConfig->m_bPivMode;
 			}
 			set
 			{

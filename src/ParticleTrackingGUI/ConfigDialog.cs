@@ -78,10 +78,9 @@ namespace ParticleTrackingGUI
 
         private void DisposeComponents()
         {
-            Container container = components;
-            if (container != null)
+            if (components != null)
             {
-                container.Dispose();
+                components.Dispose();
             }
         }
 
@@ -313,9 +312,8 @@ namespace ParticleTrackingGUI
             {
                 if (dialogResult == DialogResult.OK)
                 {
-                    string h = folderBrowserDialog1.SelectedPath;
-                    m_sDirectoryName = h;
-                    OpenConfigDialog.InitialDirectory = h;
+                    m_sDirectoryName = folderBrowserDialog1.SelectedPath;
+                    OpenConfigDialog.InitialDirectory = m_sDirectoryName;
                     OpenConfigDialog.FileName = m_sDirectoryName + "\\custom";
                     SaveConfigDialog.InitialDirectory = m_sDirectoryName;
                     SaveConfigDialog.FileName = m_sDirectoryName + "\\custom";
@@ -341,9 +339,8 @@ namespace ParticleTrackingGUI
             {
                 if (dialogResult == DialogResult.OK)
                 {
-                    string t = OpenSequenceDialog.FileName;
-                    m_sSequenceFileName = t;
-                    m_pxSelectSequence.Text = t;
+                    m_sSequenceFileName = OpenSequenceDialog.FileName;
+                    m_pxSelectSequence.Text = m_sSequenceFileName;
                 }
                 else
                 {
@@ -358,8 +355,7 @@ namespace ParticleTrackingGUI
         /// </summary>
         private void DoneButton_Click(object sender, EventArgs e)
         {
-            CRxParticleTrackingConfiguration xConfigTable = m_xConfigTable;
-            if (xConfigTable.CameraType == 0 && xConfigTable.ManualCalibration)
+            if (m_xConfigTable.CameraType == CRxParticleTrackingConfiguration.ERxPivCameraType.NOTYPE && m_xConfigTable.ManualCalibration)
             {
                 MessageBox.Show("Configruation not valid, no camera type given for manual calibration.");
                 return;
@@ -367,7 +363,7 @@ namespace ParticleTrackingGUI
             // Published only after the check passes, so the properties never hold a refused table.
             m_sDirectoryName_ext = m_sDirectoryName;
             m_sSequenceFileName_ext = m_sSequenceFileName;
-            m_xConfigTable_ext.Set(xConfigTable);
+            m_xConfigTable_ext.Set(m_xConfigTable);
             // Hide keeps the instance alive for the next ShowDialog call. With ControlBox false,
             // Done and Cancel are the only ways to hide the form.
             Hide();
