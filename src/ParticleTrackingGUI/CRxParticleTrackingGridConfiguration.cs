@@ -130,7 +130,7 @@ namespace ParticleTrackingGUI
 
             //constraints:
 
-            uMinMatchCount = (int)3;
+            uMinMatchCount = 3;
             dMaxReprojError = 1.0;
 
             dMinBaselineAngle = 1.0;
@@ -347,7 +347,7 @@ namespace ParticleTrackingGUI
             {
                 uGridResZ = value;
                 // This uses the same derivation as for x: extent divided by cell count.
-                dGridStepSizeZ_MM = (double) (dGridMaxZ_MM - dGridMinZ_MM)/(double) value;
+                dGridStepSizeZ_MM = (dGridMaxZ_MM - dGridMinZ_MM)/value;
             }
         }
 
@@ -359,7 +359,7 @@ namespace ParticleTrackingGUI
             {
                 uGridResY = value;
                 // This uses the same derivation as for x: extent divided by cell count.
-                dGridStepSizeY_MM = (double) (dGridMaxY_MM - dGridMinY_MM)/(double) value;
+                dGridStepSizeY_MM = (dGridMaxY_MM - dGridMinY_MM)/value;
             }
         }
 
@@ -374,7 +374,7 @@ namespace ParticleTrackingGUI
                 // 1] with 4 cells gives 2 / 4 = 0.5 mm. Because this is double division, 0 cells
                 // give an infinite step, or NaN when the extent is also 0, rather than an
                 // exception.
-                dGridStepSizeX_MM = (double) (dGridMaxX_MM - dGridMinX_MM)/(double) value;
+                dGridStepSizeX_MM = (dGridMaxX_MM - dGridMinX_MM)/value;
             }
         }
 
@@ -415,7 +415,7 @@ namespace ParticleTrackingGUI
                 }
 
                 // The step is recomputed after the bounds are stored, as for x.
-                dGridStepSizeZ_MM = (double) (dGridMaxZ_MM - dGridMinZ_MM)/(double) uGridResZ;
+                dGridStepSizeZ_MM = (dGridMaxZ_MM - dGridMinZ_MM)/uGridResZ;
             }
         }
 
@@ -453,7 +453,7 @@ namespace ParticleTrackingGUI
                 }
 
                 // The step is recomputed after the bounds are stored, as for x.
-                dGridStepSizeY_MM = (double) (dGridMaxY_MM - dGridMinY_MM)/(double) uGridResY;
+                dGridStepSizeY_MM = (dGridMaxY_MM - dGridMinY_MM)/uGridResY;
             }
         }
 
@@ -502,7 +502,7 @@ namespace ParticleTrackingGUI
                 // This runs after the bounds are stored, so the step uses the new extent with the
                 // current cell count. For example, bounds [-1, 1] with 4 cells give 0.5 mm, and a
                 // collapsed range gives a step of 0.
-                dGridStepSizeX_MM = (double) (dGridMaxX_MM - dGridMinX_MM)/(double) uGridResX;
+                dGridStepSizeX_MM = (dGridMaxX_MM - dGridMinX_MM)/uGridResX;
             }
         }
      

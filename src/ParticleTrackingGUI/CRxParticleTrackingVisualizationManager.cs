@@ -313,7 +313,7 @@ namespace ParticleTrackingGUI
             {
                 // This is the number of valid particle indices for the active frame, not the
                 // capacity passed to the constructor.
-                return (UInt64)m_pvecValidParticles3DIndices_ActiveFrame->size();
+                return m_pvecValidParticles3DIndices_ActiveFrame->size();
             }
 
 

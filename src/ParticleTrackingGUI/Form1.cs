@@ -1681,12 +1681,11 @@ private void OnGridConfigFrameClose( object sender, EventArgs e ) // handle fram
 
 unsafe private void OnRedrawCommand()
 { 
-   int *piVisImage = m_piActiveImg;
    // Every native pointer is checked first, because this may run before they are allocated or
    // after the views are gone. The active image is read when the redraw runs, not when it was
    // requested.
-   if ( m_xVisManager != null && m_puNumDrawnPoints != null && m_puNumDrawnLines != null && piVisImage != null && m_pxVisualizationConfig != null )
-	   m_xVisManager.VisualizationResult3D((uint*) m_puNumDrawnPoints, (uint*) m_puNumDrawnLines, m_xViewPositions, m_xViewMovements, *piVisImage, m_pxVisualizationConfig );
+   if ( m_xVisManager != null && m_puNumDrawnPoints != null && m_puNumDrawnLines != null && m_piActiveImg != null && m_pxVisualizationConfig != null )
+	   m_xVisManager.VisualizationResult3D(m_puNumDrawnPoints, m_puNumDrawnLines, m_xViewPositions, m_xViewMovements, *m_piActiveImg, m_pxVisualizationConfig );
 }
 
 
@@ -1863,15 +1862,13 @@ private void TabViz3D_SelectedIndexChanged(object sender, System.EventArgs e)
 
 unsafe private void Form_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 {	
-	ERxParticleTrackingGuiState eGuiState = this.m_eGuiState;
-
 	// Closing is allowed only while no long-running job is active; during continuous, grid,
 	// background-image, saving or cancelling work the close is refused further down.
-	if ( eGuiState != ERxParticleTrackingGuiState.eCOMPUTING_CONTINUOUS 
-		 && eGuiState != ERxParticleTrackingGuiState.eCOMPUTING_GRID 
-		 && eGuiState != ERxParticleTrackingGuiState.eCOMPUTING_BG_IMAGE
-         && eGuiState != ERxParticleTrackingGuiState.eSAVING_DATA
-		 && eGuiState != ERxParticleTrackingGuiState.eCOMPUTING_CANCEL )
+	if ( m_eGuiState != ERxParticleTrackingGuiState.eCOMPUTING_CONTINUOUS 
+		 && m_eGuiState != ERxParticleTrackingGuiState.eCOMPUTING_GRID 
+		 && m_eGuiState != ERxParticleTrackingGuiState.eCOMPUTING_BG_IMAGE
+         && m_eGuiState != ERxParticleTrackingGuiState.eSAVING_DATA
+		 && m_eGuiState != ERxParticleTrackingGuiState.eCOMPUTING_CANCEL )
 	{
 		// The unsaved-data prompt is skipped when the close comes from an exception; answering No
 		// keeps the form open and frees nothing.
@@ -1967,8 +1964,7 @@ private void SetConfigFromDialog(bool bDrawImage)
 {
 	m_xConfigTable.Set( m_xConfigDialogFrame.ConfigTable );
 
-	string sDirectory = m_xConfigDialogFrame.DirectoryName;
-	LoadSequenceFileDialog.InitialDirectory = m_sDirectoryName = sDirectory;
+	LoadSequenceFileDialog.InitialDirectory = m_sDirectoryName = m_xConfigDialogFrame.DirectoryName;
 	LoadConfigurationDialog.InitialDirectory = m_sDirectoryName;
 	SaveResultsFileDialog.InitialDirectory = m_sDirectoryName;
 	LoadResultsFileDialog.InitialDirectory = m_sDirectoryName;

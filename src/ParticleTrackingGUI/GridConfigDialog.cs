@@ -432,8 +432,7 @@ namespace ParticleTrackingGUI
             m_xConfigTable.MinBaselineAngle = m_dAutoGen_MinBaselineAngle;
 
             double dDiffX, dDiffY, dDiffZ;
-            double dMinX = m_dMinPosX;
-            dDiffX = m_dMaxPosX - dMinX;
+            dDiffX = m_dMaxPosX - m_dMinPosX;
             dDiffY = m_dMaxPosY - m_dMinPosY;
             dDiffZ = m_dMaxPosZ - m_dMinPosZ;
             // All three extents must be nonzero. A zero diffY would make the ratio below infinite
@@ -449,7 +448,7 @@ namespace ParticleTrackingGUI
                 // The margin is 5% of the extent on each side. Example: x from 0 to 10 gives
                 // bounds -0.5 to 10.5.
                 dSafety = dDiffX * 0.05;
-                dBounds[0] = dMinX - dSafety;
+                dBounds[0] = m_dMinPosX - dSafety;
                 dBounds[1] = m_dMaxPosX + dSafety;
                 m_xConfigTable.GridBoundsX = dBounds;// stupid Marshaling
 
