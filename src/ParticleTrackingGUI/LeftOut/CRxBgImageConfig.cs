@@ -77,11 +77,10 @@ namespace ParticleTrackingGUI
                 {
                     uStopImage = value;
                 }
-                uint uStart = uStartImage;
                 // The start wins over a requested stop. With start 10, setting stop 5 stores 11.
-                if (uStart >= uStopImage)
+                if (uStartImage >= uStopImage)
                 {
-                    uStopImage = uStart + 1;
+                    uStopImage = uStartImage + 1;
                 }
             }
         }

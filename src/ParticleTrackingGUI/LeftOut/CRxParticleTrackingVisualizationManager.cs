@@ -44,59 +44,37 @@ namespace ParticleTrackingGUI
             m_bIsGridValid = false;
             m_dGridColorVelBound = CRxParticleTrackingConsts.GridColorVelBound;
             m_dMaxVelocity = 0.0;
-            SRxPTVisualizationConfig xVisualizationConfig;
-            IntVector vecValidParticles3DIndices_ActiveFrame;
-            IntVector vecTrackIDs;
-            IndexVector tracksIndices;
-            FloatVector vecTracksMaxDeplacement;
-            FloatVector vecTracksMaxReprojectionError;
-            FloatVector vecTracksMinMaxBaselineAngle;
-            IntVector vecTracksMinMatches3D;
-            IntVector vecValidTracks;
-            Particle3DVector vecParticles3D;
-            Velocity3DVector vecVelocities3D;
             m_vecPosMax = new Vector3D(0.0, 0.0, 0.0);
             m_vecPosMin = new Vector3D(0.0, 0.0, 0.0);
             // One jagged row per estimation; the inner arrays stay null until a caller fills them.
-            m_paParticles3Dnet = new Jalrono.Net.ColorPoint3D[(int)(nMaxNumEstimations)][];
-            m_paVelocities3Dnet = new Jalrono.Net.LineStrip3D[(int)(nMaxNumEstimations)][];
-            vecParticles3D = new Particle3DVector();
-            vecVelocities3D = new Velocity3DVector();
-            vecTrackIDs = new IntVector();
+            m_paParticles3Dnet = new Jalrono.Net.ColorPoint3D[(int)nMaxNumEstimations][];
+            m_paVelocities3Dnet = new Jalrono.Net.LineStrip3D[(int)nMaxNumEstimations][];
+            m_pvecParticles3D = new Particle3DVector();
+            m_pvecVelocities3D = new Velocity3DVector();
+            m_pvecTrackIDs = new IntVector();
             // Track-level arrays get twenty slots per estimation; for example 50 estimations gives
             // 1000 track slots. The product is unsigned, so a very large count wraps before the
             // int cast.
             uint nMaxNumTracks = nMaxNumEstimations * 20;
-            vecParticles3D.resize((int)nMaxNumEstimations);
-            vecVelocities3D.resize((int)nMaxNumEstimations);
-            vecTrackIDs.resize((int)(nMaxNumTracks));
-            vecTracksMaxDeplacement = new FloatVector();
-            vecTracksMaxDeplacement.resize((int)nMaxNumTracks);
-            vecTracksMaxReprojectionError = new FloatVector();
-            vecTracksMaxReprojectionError.resize((int)(nMaxNumTracks));
-            vecTracksMinMaxBaselineAngle = new FloatVector();
-            vecTracksMinMaxBaselineAngle.resize((int)(nMaxNumTracks));
-            vecTracksMinMatches3D = new IntVector();
-            vecTracksMinMatches3D.resize((int)(nMaxNumTracks));
-            tracksIndices = new IndexVector();
-            tracksIndices.resize((int)(nMaxNumTracks));
-            m_pvecParticles3D = vecParticles3D;
-            m_pvecVelocities3D = vecVelocities3D;
-            m_pvecTrackIDs = vecTrackIDs;
-            m_pvecTracksIndices = tracksIndices;
-            m_pvecTracksMaxDeplacement = vecTracksMaxDeplacement;
-            m_pvecTracksMaxReprojectionError = vecTracksMaxReprojectionError;
-            m_pvecTracksMinMaxBaselineAngle = vecTracksMinMaxBaselineAngle;
-            m_pvecTracksMinMatches3D = vecTracksMinMatches3D;
+            m_pvecParticles3D.resize((int)nMaxNumEstimations);
+            m_pvecVelocities3D.resize((int)nMaxNumEstimations);
+            m_pvecTrackIDs.resize((int)nMaxNumTracks);
+            m_pvecTracksMaxDeplacement = new FloatVector();
+            m_pvecTracksMaxDeplacement.resize((int)nMaxNumTracks);
+            m_pvecTracksMaxReprojectionError = new FloatVector();
+            m_pvecTracksMaxReprojectionError.resize((int)nMaxNumTracks);
+            m_pvecTracksMinMaxBaselineAngle = new FloatVector();
+            m_pvecTracksMinMaxBaselineAngle.resize((int)nMaxNumTracks);
+            m_pvecTracksMinMatches3D = new IntVector();
+            m_pvecTracksMinMatches3D.resize((int)nMaxNumTracks);
+            m_pvecTracksIndices = new IndexVector();
+            m_pvecTracksIndices.resize((int)nMaxNumTracks);
             // -1 marks that no frame has been visualised yet.
             m_iLastImageIndex_VisualizationResult3D = -1;
-            vecValidParticles3DIndices_ActiveFrame = new IntVector();
-            vecValidTracks = new IntVector();
-            xVisualizationConfig = new SRxPTVisualizationConfig();
-            m_pvecValidParticles3DIndices_ActiveFrame = vecValidParticles3DIndices_ActiveFrame;
-            m_pvecValidTracks = vecValidTracks;
+            m_pvecValidParticles3DIndices_ActiveFrame = new IntVector();
+            m_pvecValidTracks = new IntVector();
+            m_pxLastVisualizationConfig = new SRxPTVisualizationConfig();
             m_pxFlowGrid = null;
-            m_pxLastVisualizationConfig = xVisualizationConfig;
             m_pxLastGridConfig = new CRxParticleTrackingGridConfiguration();
         }
 
@@ -120,12 +98,10 @@ m_pvecTracksMinMaxBaselineAngle = null;
 m_pvecTracksMinMatches3D = null;
 m_pvecValidParticles3DIndices_ActiveFrame = null;
 m_iLastImageIndex_VisualizationResult3D = -1;
-SRxPTVisualizationConfig pxConfig;
 m_vecPosMax = new Vector3D(0.0,0.0,0.0);
 m_vecPosMin = new Vector3D(0.0,0.0,0.0);
 m_pxFlowGrid = null;
-pxConfig = new SRxPTVisualizationConfig();
-m_pxLastVisualizationConfig = pxConfig;
+m_pxLastVisualizationConfig = new SRxPTVisualizationConfig();
         }
 
         /// <summary>
@@ -134,75 +110,54 @@ m_pxLastVisualizationConfig = pxConfig;
         /// </summary>
         private void DestructHelper()
         {
-            IntVector vecValidParticles3DIndices_ActiveFrame;
-            IndexVector tracksIndices;
-            IntVector vecTracksMinMatches3D;
-            FloatVector vecTracksMinMaxBaselineAngle;
-            FloatVector vecTracksMaxReprojectionError;
-            FloatVector vecTracksMaxDeplacement;
-            IntVector vecTrackIDs;
-            Velocity3DVector vecVelocities3D;
-            Particle3DVector vecParticles3D;
-
-            vecValidParticles3DIndices_ActiveFrame = m_pvecValidParticles3DIndices_ActiveFrame;
-            if (vecValidParticles3DIndices_ActiveFrame != null)
+            if (m_pvecValidParticles3DIndices_ActiveFrame != null)
             {
-                vecValidParticles3DIndices_ActiveFrame.Dispose();
+                m_pvecValidParticles3DIndices_ActiveFrame.Dispose();
             }
 
-            tracksIndices = m_pvecTracksIndices;
-            if (tracksIndices != null)
+            if (m_pvecTracksIndices != null)
             {
-                tracksIndices.Dispose();
+                m_pvecTracksIndices.Dispose();
             }
 
-            vecTracksMinMatches3D = m_pvecTracksMinMatches3D;
-            if (vecTracksMinMatches3D != null)
+            if (m_pvecTracksMinMatches3D != null)
             {
-                vecTracksMinMatches3D.Dispose();
+                m_pvecTracksMinMatches3D.Dispose();
             }
 
-            vecTracksMinMaxBaselineAngle = m_pvecTracksMinMaxBaselineAngle;
-            if (vecTracksMinMaxBaselineAngle != null)
+            if (m_pvecTracksMinMaxBaselineAngle != null)
             {
-                vecTracksMinMaxBaselineAngle.Dispose();
+                m_pvecTracksMinMaxBaselineAngle.Dispose();
             }
 
-            vecTracksMaxReprojectionError = m_pvecTracksMaxReprojectionError;
-            if (vecTracksMaxReprojectionError != null)
+            if (m_pvecTracksMaxReprojectionError != null)
             {
-                vecTracksMaxReprojectionError.Dispose();
+                m_pvecTracksMaxReprojectionError.Dispose();
             }
 
-            vecTracksMaxDeplacement = m_pvecTracksMaxDeplacement;
-            if (vecTracksMaxDeplacement != null)
+            if (m_pvecTracksMaxDeplacement != null)
             {
-                vecTracksMaxDeplacement.Dispose();
+                m_pvecTracksMaxDeplacement.Dispose();
             }
 
-            vecTrackIDs = m_pvecTrackIDs;
-            if (vecTrackIDs != null)
+            if (m_pvecTrackIDs != null)
             {
-                vecTrackIDs.Dispose();
+                m_pvecTrackIDs.Dispose();
             }
 
-            vecVelocities3D = m_pvecVelocities3D;
-            if (vecVelocities3D != null)
+            if (m_pvecVelocities3D != null)
             {
-                vecVelocities3D.Dispose();
+                m_pvecVelocities3D.Dispose();
             }
 
-            vecParticles3D = m_pvecParticles3D;
-            if (vecParticles3D != null)
+            if (m_pvecParticles3D != null)
             {
-                vecParticles3D.Dispose();
+                m_pvecParticles3D.Dispose();
             }
 
-            IntVector vecValidTracks;
-            vecValidTracks = m_pvecValidTracks;
-            if (vecValidTracks != null)
+            if (m_pvecValidTracks != null)
             {
-                vecValidTracks.Dispose();
+                m_pvecValidTracks.Dispose();
             }
         }
 
@@ -243,12 +198,9 @@ m_pxLastVisualizationConfig = pxConfig;
 #region void ClearGrid()
         public void ClearGrid()
         {
-            RxFlow.Tools.FlowGrid xFlowGrid;
-
-            xFlowGrid = m_pxFlowGrid;
-            if (xFlowGrid != null)
+            if (m_pxFlowGrid != null)
             {
-                xFlowGrid.Dispose();
+                m_pxFlowGrid.Dispose();
             }
 
 
